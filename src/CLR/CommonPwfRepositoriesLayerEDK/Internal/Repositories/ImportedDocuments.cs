@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using Sage.PL.PWF.Defs;
+using Sage.PL.PWF.Defs.Repository;
+
+public class ImportedDocuments : IImportedDocuments, IDisposable
+{
+    public ImportedDocuments()
+        : base()
+    {
+    }
+
+    #region IImportedDocuments Members
+
+    public virtual IEnumerable<ImportedDocument> GetDocuments(SDFileRecordFilter filter)
+    {
+        return new ImportedDocument[]{};
+    }
+
+    public virtual void SynchronizeInDB()
+    {
+    }
+
+    #endregion
+
+    #region IDisposable Members
+
+    protected virtual void Dispose(bool bDisposing)
+    {
+    }
+
+    public void Dispose()
+    {
+        this.Dispose(true);
+        GC.SuppressFinalize(this);
+    }
+    #endregion
+}

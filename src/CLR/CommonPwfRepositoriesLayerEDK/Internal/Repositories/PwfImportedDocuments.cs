@@ -1,0 +1,13 @@
+using Sage.PL.PWF.Defs;
+using Sage.PL.PWF.Defs.Repository;
+
+public class PwfImportedDocuments : IImportedDocuments
+{
+    private unsafe CDocumentsFromPwfRepository* repositoryFromApp;
+
+    public unsafe PwfImportedDocuments(CDocumentsFromPwfRepository* rep)
+        : base()
+    {
+        this.repositoryFromApp = rep;
+    }
+}

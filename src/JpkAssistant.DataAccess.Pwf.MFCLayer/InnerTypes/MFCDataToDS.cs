@@ -1,0 +1,11 @@
+using System.Data;
+
+using EDKMFCToCSConvertions;
+
+
+public unsafe interface IMFCDataToDataSet
+{
+    DataSet ConvertToDataSet(CObject* data, ATL.CString* tableName);
+    void ConvertAndAddToDataSet(CObject* data, ATL.CString* tableName);
+    DataSet GetDataSet(int clear);
+}
