@@ -1,6 +1,5 @@
 using System.Data;
 
-using EDKMFCToCSConvertions;
 
 
 public unsafe interface IMFCDataToDataSet

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Sage.PL.PWF.Defs;
-using Sage.PL.PWF.Defs.Repository;
 
 public class ImportedDocuments : IImportedDocuments, IDisposable
 {

@@ -1,5 +1,4 @@
 using Sage.PL.PWF.Defs;
-using Sage.PL.PWF.Defs.Repository;
 
 public class PwfImportedDocuments : IImportedDocuments
 {

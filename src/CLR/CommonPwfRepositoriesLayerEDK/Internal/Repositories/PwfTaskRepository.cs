@@ -1,9 +1,6 @@
 using System;
 using Sage.PL.PWF.ApplicationLayer;
 using Sage.PL.PWF.Defs;
-using Sage.PL.Puchatek.AppClient;
-using Sage.PL.Puchatek.Core;
-using Sage.PL.PWF.ApplicationLayer.Interface;
 
 public class PwfTaskRepository : Sage.PL.PWF.Defs.IPwfTaskRepository, IDisposable
 {

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using Sage.PL.SDrive.Defs;
 using Sage.PL.PWF.ApplicationLayer;
 using Sage.PL.PWF.Defs;
-using Sage.PL.Puchatek.AppClient;
-using Sage.PL.Puchatek.Core;
-using Sage.PL.PWF.ApplicationLayer.Interface;
 
 public partial class SdFileRepository : Sage.PL.PWF.Defs.ISdFileRepository, IDisposable
 {

@@ -1,0 +1,7 @@
+// AccountanciesComponent: the accounting offices' user service.
+namespace AccountanciesComponent
+{
+    public class AccountanciesUserService
+    {
+    }
+}
