@@ -1,4 +1,8 @@
 using System;
+using Xunit;
+
+// The module keeps native state in statics, as the native half does: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Lays out native memory as the native half of AMFP does.
 internal static unsafe class Native
