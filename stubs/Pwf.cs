@@ -245,11 +245,11 @@ internal unsafe partial class Module1
     // The licence's function-activation check: nothing is activated here.
     internal static int fck(eFunActivityType activity) => 0;
 
+    // As djj, but an all-zero date is PwfConversionSettings.MinDate.
     internal static DateTime egr(FF_DATE date)
     {
-        if (date.day == 0 && date.month == 0 && date.year == 0)
-            return PwfConversionSettings.MinDate;
-        return new DateTime(date.year, date.month, date.day);
+        DateTime value = djj(date);
+        return value == DateTime.MinValue ? PwfConversionSettings.MinDate : value;
     }
 
     internal static Guid egs(_GUID guid)
