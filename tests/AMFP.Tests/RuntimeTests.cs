@@ -26,6 +26,7 @@ public unsafe class RuntimeTests
             Native.Text(search, 4 + 4 * i, texts[i]);
         byte* status = Native.Record(12u);
         Native.Text(status, 8, "AKTYWNY");
+        File.WriteAllText(Path.Combine(folder, "FILE.DDF"), "Kontrahenci;KONTRAH.BTR\nTaxPayerRegistry;TAXPAYER.BTR\n");
 
         Module1.SetDbLocation((ATL.CStringT*)location);
         Module1.PrepareTaxPayerRegistryDDFs();
@@ -38,6 +39,7 @@ public unsafe class RuntimeTests
         Assert.Equal(folder, connection);
         Assert.Null(ConnectionSupplier.ConnectionString);
         Assert.Equal(new[] { "FIELD.DDF", "FILE.DDF", "INDEX.DDF", "TAXPAYER.BTR" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
+        Assert.Equal("Kontrahenci;KONTRAH.BTR\nTaxPayerRegistry;TAXPAYER.BTR\n", File.ReadAllText(Path.Combine(folder, "FILE.DDF")));
         Assert.Equal((42, texts[0], texts[1], texts[2], texts[3], texts[4], texts[5]), (p.ContractorId, p.Nip, p.Regon, p.AccountNumber, p.Name, p.City, p.Date));
         Assert.Equal(0, *(int*)(status + 8));
         Directory.Delete(folder, true);
