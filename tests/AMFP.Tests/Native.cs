@@ -21,6 +21,7 @@ internal static unsafe class Native
         sbyte* buffer = (sbyte*)Module1.@new((uint)text.Length + 1u);
         for (int i = 0; i < text.Length; i++)
             buffer[i] = (sbyte)text[i];
+        buffer[text.Length] = 0;
         return buffer;
     }
 }
