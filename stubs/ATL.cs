@@ -69,6 +69,7 @@ internal unsafe partial class Module1
         char* buffer = (char*)@new((uint)(text.Length + 1) * 2u);
         for (int i = 0; i < text.Length; i++)
             buffer[i] = text[i];
+        buffer[text.Length] = '\0';
         *(int*)s = (int)buffer;
     }
 }
