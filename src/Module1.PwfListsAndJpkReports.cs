@@ -349,7 +349,7 @@ internal partial class Module1 {
         if ((object)filter == null) {
             return true;
         }
-        if (!string.IsNullOrEmpty(filter.CommonDocumentNumber) && string.CompareOrdinal(filter.CommonDocumentNumber, new string(eua((ATL.am*)((nint)file + 32)))) != 0) {
+        if (!string.IsNullOrEmpty(filter.CommonDocumentNumber) && string.CompareOrdinal(filter.CommonDocumentNumber, new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)file + 32)))) != 0) {
             return false;
         }
         if (filter.CommonInternalState > 0 && filter.CommonInternalState != (short)(*(int*)((nint)file + 20))) {
@@ -364,10 +364,10 @@ internal partial class Module1 {
         if (filter.CommonDocumentKind > 0 && filter.CommonDocumentKind != (short)(*(ushort*)((nint)file + 40))) {
             return false;
         }
-        if (!string.IsNullOrEmpty(filter.CommonContractorName) && string.CompareOrdinal(filter.CommonContractorName, new string(eua((ATL.am*)((nint)file + 92)))) != 0) {
+        if (!string.IsNullOrEmpty(filter.CommonContractorName) && string.CompareOrdinal(filter.CommonContractorName, new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)file + 92)))) != 0) {
             return false;
         }
-        if (!string.IsNullOrEmpty(filter.CommonContractorNIP) && string.CompareOrdinal(filter.CommonContractorNIP, new string(eua((ATL.am*)((nint)file + 96)))) != 0) {
+        if (!string.IsNullOrEmpty(filter.CommonContractorNIP) && string.CompareOrdinal(filter.CommonContractorNIP, new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)file + 96)))) != 0) {
             return false;
         }
         if (((Sage.PL.SDrive.Defs.SdFileRecord)filter.RecordFrom).DocumentDate > DateTime.MinValue) {

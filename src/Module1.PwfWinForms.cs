@@ -264,13 +264,13 @@ internal partial class Module1
         *(sbyte*)field_2 = 0;
         *(sbyte*)((nint)field_2 + 1L) = 0;
         *(short*)((nint)field_2 + 2L) = 0;
-        eub((ATL.ai*)((nint)this_ + 16L));
+        CStringT_ctor((ATL.CStringT*)((nint)this_ + 16L));
         return this_;
     }
 
     internal static unsafe void DestroyPwfConfigRecord(SPwfConfig* this_)
     {
-        euc((ATL.ai*)((nint)this_ + 16L));
+        CStringT_dtor((ATL.CStringT*)((nint)this_ + 16L));
     }
 
     internal static unsafe CBtbaseRepository* CreatePwfConfigBtbaseRepository(CXBtbase* pBtbase)
@@ -494,7 +494,7 @@ internal partial class Module1
         return (DocumentService)handle.Target;
     }
 
-    internal static unsafe void PushBackString(std.kr* this_, ATL.ai* _Val)
+    internal static unsafe void PushBackString(std.kr* this_, ATL.CStringT* _Val)
     {
         uint last = (uint)(*(int*)((nint)this_ + 4L));
         bool flag = (nuint)(nint)_Val < last && (uint)(*(int*)this_) <= (nuint)(nint)_Val;
@@ -506,15 +506,15 @@ internal partial class Module1
             {
                 egi(this_, 1u);
             }
-            ATL.ai* ptr = (ATL.ai*)(num * 4 + *(int*)this_);
-            ATL.ai* ptr2 = (ATL.ai*)(*(int*)((nint)this_ + 4L));
-            ATL.ai* ptr3 = ptr2;
+            ATL.CStringT* ptr = (ATL.CStringT*)(num * 4 + *(int*)this_);
+            ATL.CStringT* ptr2 = (ATL.CStringT*)(*(int*)((nint)this_ + 4L));
+            ATL.CStringT* ptr3 = ptr2;
             try
             {
                 bool flag3 = ptr2 == null;
                 if (!flag3)
                 {
-                    eub(ptr2, ptr);
+                    CStringT_ctor(ptr2, ptr);
                 }
             }
             catch
@@ -531,14 +531,14 @@ internal partial class Module1
             {
                 egi(this_, 1u);
             }
-            ATL.ai* ptr4 = (ATL.ai*)(*(int*)((nint)this_ + 4L));
-            ATL.ai* ptr5 = ptr4;
+            ATL.CStringT* ptr4 = (ATL.CStringT*)(*(int*)((nint)this_ + 4L));
+            ATL.CStringT* ptr5 = ptr4;
             try
             {
                 bool flag5 = ptr4 == null;
                 if (!flag5)
                 {
-                    eub(ptr4, _Val);
+                    CStringT_ctor(ptr4, _Val);
                 }
             }
             catch
@@ -558,7 +558,7 @@ internal partial class Module1
             CompanyId = *(int*)((nint)source + 4L),
             CreationDate = egr(*(FF_DATE*)((nint)source + 8L)),
             UpdateDate = egr(*(FF_DATE*)((nint)source + 12L)),
-            Configuration = new string((char*)eua((ATL.am*)((nint)source + 16L)))
+            Configuration = new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)source + 16L)))
         };
     }
 
@@ -573,8 +573,8 @@ internal partial class Module1
     {
         SdFileRecord sdFileRecord = new SdFileRecord();
         sdFileRecord.Id = *(int*)((nint)source + 0L);
-        sdFileRecord.FileName = new string((char*)eua((ATL.am*)((nint)source + 4L)));
-        sdFileRecord.DocumentNumber = new string((char*)eua((ATL.am*)((nint)source + 32L)));
+        sdFileRecord.FileName = new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)source + 4L)));
+        sdFileRecord.DocumentNumber = new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)source + 32L)));
         sdFileRecord.DocumentDate = egr(*(FF_DATE*)((nint)source + 36L));
         sdFileRecord.DocumentKind = (short)(*(ushort*)((nint)source + 40L));
         sdFileRecord.HasElectronicForm = (*(int*)((nint)source + 42L) != 0);
@@ -592,15 +592,15 @@ internal partial class Module1
         sdFileRecord.DocumentGuid = egs(*(_GUID*)((nint)source + 58L));
         sdFileRecord.Version = (short)(*(ushort*)((nint)source + 28L));
         sdFileRecord.AcceptedVersion = (short)(*(ushort*)((nint)source + 30L));
-        sdFileRecord.RealName = new string((char*)eua((ATL.am*)((nint)source + 84L)));
-        sdFileRecord.CustomLabels = new string((char*)eua((ATL.am*)((nint)source + 88L)));
-        sdFileRecord.ContractorName = new string((char*)eua((ATL.am*)((nint)source + 92L)));
-        sdFileRecord.ContractorNIP = new string((char*)eua((ATL.am*)((nint)source + 96L)));
+        sdFileRecord.RealName = new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)source + 84L)));
+        sdFileRecord.CustomLabels = new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)source + 88L)));
+        sdFileRecord.ContractorName = new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)source + 92L)));
+        sdFileRecord.ContractorNIP = new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)source + 96L)));
         sdFileRecord.Netto = (decimal)(*(double*)((nint)source + 100L));
         sdFileRecord.Brutto = (decimal)(*(double*)((nint)source + 108L));
-        sdFileRecord.EvidenceNumberFK = new string((char*)eua((ATL.am*)((nint)source + 116L)));
-        sdFileRecord.EvidenceNumberExternal = new string((char*)eua((ATL.am*)((nint)source + 120L)));
-        sdFileRecord.DocumentExternalLink = new string((char*)eua((ATL.am*)((nint)source + 124L)));
+        sdFileRecord.EvidenceNumberFK = new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)source + 116L)));
+        sdFileRecord.EvidenceNumberExternal = new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)source + 120L)));
+        sdFileRecord.DocumentExternalLink = new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)source + 124L)));
         sdFileRecord.DocumentAqcuireDate = egr(*(FF_DATE*)((nint)source + 128L));
         return sdFileRecord;
     }
@@ -619,18 +619,18 @@ internal partial class Module1
             Id = *(int*)((nint)source + 0L),
             CompanyId = *(int*)((nint)source + 4L),
             State = (short)(*(ushort*)((nint)source + 8L)),
-            Description = new string((char*)eua((ATL.am*)((nint)source + 10L))),
+            Description = new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)source + 10L))),
             StartDate = egr(*(FF_DATE*)((nint)source + 14L)),
             EndDate = egr(*(FF_DATE*)((nint)source + 18L)),
             Progress = *(double*)((nint)source + 22L),
             CreationDate = egr(*(FF_DATE*)((nint)source + 30L)),
             UpdateDate = egr(*(FF_DATE*)((nint)source + 34L)),
             SessionId = *(int*)((nint)source + 38L),
-            UserName = new string((char*)eua((ATL.am*)((nint)source + 42L))),
+            UserName = new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)source + 42L))),
             SdFileId = *(int*)((nint)source + 46L),
             GuidId = egs(*(_GUID*)((nint)source + 52L)),
             TypeTask = (short)(*(ushort*)((nint)source + 50L)),
-            TaskCode = new string((char*)eua((ATL.am*)((nint)source + 68L)))
+            TaskCode = new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)source + 68L)))
         };
     }
 
@@ -696,7 +696,7 @@ internal partial class Module1
 
     internal static unsafe void SetEdsCredentials(PwfService* this_, SPwfEdsParams* @params)
     {
-        DereferencePwf((lr*)((nint)this_ + 4L)).SetEdsCredentials(new EdsCredentials(new string((char*)eua((ATL.am*)@params)), new string((char*)eua((ATL.am*)((nint)@params + 4L))), new string((char*)eua((ATL.am*)((nint)@params + 8L)))));
+        DereferencePwf((lr*)((nint)this_ + 4L)).SetEdsCredentials(new EdsCredentials(new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)@params)), new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)@params + 4L))), new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)@params + 8L)))));
     }
 
     internal static unsafe void UpdateSageDriveExtendedFunctionality(PwfService* this_)
@@ -795,7 +795,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyDocumentVectorValue(std.mh* this_)
     {
-        euc((ATL.ai*)((nint)this_ + 4L));
+        CStringT_dtor((ATL.CStringT*)((nint)this_ + 4L));
     }
 
     internal static unsafe void FreeListHead(std.ly* this_)
@@ -872,7 +872,7 @@ internal partial class Module1
                 EraseMapSubtree(this_, (std.mm*)(*(int*)((nint)node + 8L)));
                 node = (std.mm*)(*(int*)node);
                 std.mm* value = (std.mm*)((nint)_Rootnode + 16L);
-                euc((ATL.ai*)((nint)value + 4L));
+                CStringT_dtor((ATL.CStringT*)((nint)value + 4L));
                 delete((void*)_Rootnode);
                 _Rootnode = node;
             }
@@ -919,7 +919,7 @@ internal partial class Module1
     internal static unsafe void FreeMapNode(std.lx* this_, std.mm* _Newnode)
     {
         std.mm* value = (std.mm*)((nint)_Newnode + 16L);
-        euc((ATL.ai*)((nint)value + 4L));
+        CStringT_dtor((ATL.CStringT*)((nint)value + 4L));
         delete((void*)_Newnode);
     }
 

@@ -2,8 +2,6 @@
 // A CString field is 4 bytes: the address of a NUL-terminated UTF-16 buffer from @new, 0 for empty.
 namespace ATL
 {
-    internal struct am { }
-    internal struct ai { }
     public struct CString { }
     internal struct CStringT { }
     internal struct CSimpleStringT { }
@@ -14,7 +12,7 @@ internal unsafe partial class Module1
     private static char* emptyString;
 
     // CSimpleStringT::GetString
-    internal static char* eua(ATL.am* s)
+    internal static char* CSimpleStringT_GetString(ATL.CSimpleStringT* s)
     {
         if (*(int*)s != 0)
             return (char*)*(int*)s;
@@ -22,9 +20,9 @@ internal unsafe partial class Module1
     }
 
     // CSimpleStringT::GetLength
-    internal static int euz(ATL.am* s)
+    internal static int CSimpleStringT_GetLength(ATL.CSimpleStringT* s)
     {
-        char* text = eua(s);
+        char* text = CSimpleStringT_GetString(s);
         int length = 0;
         while (text[length] != '\0')
             length++;
@@ -32,38 +30,34 @@ internal unsafe partial class Module1
     }
 
     // CSimpleStringT::IsEmpty
-    internal static bool eva(ATL.am* s) => euz(s) == 0;
+    internal static bool CSimpleStringT_IsEmpty(ATL.CSimpleStringT* s) => CSimpleStringT_GetLength(s) == 0;
 
     // CStringT::CStringT()
-    internal static ATL.ai* eub(ATL.ai* s)
+    internal static ATL.CStringT* CStringT_ctor(ATL.CStringT* s)
     {
         *(int*)s = 0;
         return s;
     }
 
     // CStringT::CStringT(const CStringT&)
-    internal static ATL.ai* eub(ATL.ai* s, ATL.ai* src)
+    internal static ATL.CStringT* CStringT_ctor(ATL.CStringT* s, ATL.CStringT* src)
     {
         *(int*)s = 0;
-        SetString((ATL.am*)s, new string(eua((ATL.am*)src)));
+        SetString((ATL.CSimpleStringT*)s, new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)src)));
         return s;
     }
 
     // CStringT::~CStringT
-    internal static void euc(ATL.ai* s)
+    internal static void CStringT_dtor(ATL.CStringT* s)
     {
         delete((void*)*(int*)s);
         *(int*)s = 0;
     }
 
-    internal static char* CSimpleStringT_GetString(ATL.CSimpleStringT* s) => eua((ATL.am*)s);
-
-    internal static void CStringT_dtor(ATL.CStringT* s) => euc((ATL.ai*)s);
-
     // CSimpleStringT::SetString: the native half's assignment.
-    internal static void SetString(ATL.am* s, string text)
+    internal static void SetString(ATL.CSimpleStringT* s, string text)
     {
-        euc((ATL.ai*)s);
+        CStringT_dtor((ATL.CStringT*)s);
         if (string.IsNullOrEmpty(text))
             return;
         char* buffer = (char*)@new((uint)(text.Length + 1) * 2u);

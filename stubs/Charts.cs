@@ -158,12 +158,12 @@ internal unsafe partial class Module1
         *(int*)(table + 8) = (int)@new((uint)columns.Length * 4u + 4u);
         *(int*)(table + 12) = (int)@new((uint)rows.Length * 4u + 4u);
         for (int c = 0; c < columns.Length; c++)
-            SetString((ATL.am*)(*(int*)(table + 8) + c * 4), columns[c]);
+            SetString((ATL.CSimpleStringT*)(*(int*)(table + 8) + c * 4), columns[c]);
         for (int r = 0; r < rows.Length; r++)
         {
             byte* row = (byte*)@new((uint)columns.Length * 4u + 4u);
             for (int c = 0; c < columns.Length; c++)
-                SetString((ATL.am*)(row + c * 4), rows[r][c]);
+                SetString((ATL.CSimpleStringT*)(row + c * 4), rows[r][c]);
             ((int*)*(int*)(table + 12))[r] = (int)row;
         }
         return (XRows*)table;
@@ -179,11 +179,11 @@ internal unsafe partial class Module1
         byte* t = (byte*)table;
         DataTable data = new DataTable("Tabela");
         for (int c = 0; c < *(int*)t; c++)
-            data.Columns.Add(new string(eua((ATL.am*)(*(int*)(t + 8) + c * 4))));
+            data.Columns.Add(new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)(*(int*)(t + 8) + c * 4))));
         for (int r = 0; r < *(int*)(t + 4); r++)
         {
             byte* row = (byte*)((int*)*(int*)(t + 12))[r];
-            data.Rows.Add(Enumerable.Range(0, *(int*)t).Select(c => (object)new string(eua((ATL.am*)(row + c * 4)))).ToArray());
+            data.Rows.Add(Enumerable.Range(0, *(int*)t).Select(c => (object)new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)(row + c * 4)))).ToArray());
         }
         DataSet set = new DataSet();
         set.Tables.Add(data);

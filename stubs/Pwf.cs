@@ -162,7 +162,7 @@ public unsafe struct PwfFileBtbaseRepository
     internal SPwfFile* FindRecord(uint companyId, string fileName)
     {
         return (SPwfFile*)File().Find(r => *(uint*)((byte*)r + 80) == companyId
-            && new string(Module1.eua((ATL.am*)((byte*)r + 4))) == fileName);
+            && new string(Module1.CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)r + 4))) == fileName);
     }
 }
 

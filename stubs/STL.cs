@@ -108,7 +108,7 @@ internal unsafe partial class Module1
         v[2] = (int)(items + newCapacity * 4u);
     }
 
-    internal static void ehw(SDocumentFromPwf* document) => euc((ATL.ai*)((byte*)document + 4));
+    internal static void ehw(SDocumentFromPwf* document) => CStringT_dtor((ATL.CStringT*)((byte*)document + 4));
 
     // basic_string<char>::_Tidy: +0 buffer or its pointer, +16 size, +20 capacity.
     internal static void del(std.aj* s, bool built, uint newSize)

@@ -12,7 +12,7 @@ internal static unsafe class Program
         string[] texts = { "Biuro Rachunkowe Sp. z o.o.", "5260001246", null, "biuro@example.pl", "PL", "mazowieckie",
             "Warszawa", "Warszawa", "Marszałkowska", "10", "5", "Warszawa", "00-001", "Warszawa" };
         for (int i = 0; i < texts.Length; i++)
-            Module1.SetString((ATL.am*)(subject + 4 * i), texts[i]);
+            Module1.SetString((ATL.CSimpleStringT*)(subject + 4 * i), texts[i]);
         var podmiot = Module1.dmh(null, (SJpkPodmiot*)subject);
         Console.WriteLine($"J1 podmiot: {podmiot.PelnaNazwa}, NIP {podmiot.NIP}, {podmiot.Email}, " +
             $"{podmiot.AdresPodmiotu.Ulica} {podmiot.AdresPodmiotu.NrDomu}/{podmiot.AdresPodmiotu.NrLokalu}, " +
@@ -40,8 +40,8 @@ internal static unsafe class Program
         {
             byte* record = (byte*)Module1.@new(132u);
             *(int*)record = i + 1;
-            Module1.SetString((ATL.am*)(record + 4), names[i]);
-            Module1.SetString((ATL.am*)(record + 32), "FV/" + (i + 1) + "/2024");
+            Module1.SetString((ATL.CSimpleStringT*)(record + 4), names[i]);
+            Module1.SetString((ATL.CSimpleStringT*)(record + 32), "FV/" + (i + 1) + "/2024");
             *(int*)(record + 80) = 7;
             BtrieveFile.Of(file).Insert(record);
         }

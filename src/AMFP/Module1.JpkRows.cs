@@ -2,30 +2,28 @@ using System;
 using Sage.PL.JPK.ApplicationLayer.Schema;
 using Sage.PL.JPK.ApplicationLayer.Domain;
 
-using am = ATL.am;
-
     internal partial class Module1
     {
         internal static unsafe JPKPodmiot dmh(JpkPodmiotConverter* e, SJpkPodmiot* source)
         {
             JPKPodmiot podmiot = new JPKPodmiot();
             podmiot.IdentyfikatorPodmiotu = new TIdentyfikatorOsobyNiefizycznej();
-            podmiot.IdentyfikatorPodmiotu.PelnaNazwa = new string(eua((am*)source));
-            podmiot.IdentyfikatorPodmiotu.NIP = new string(eua((am*)((byte*)source + 4)));
+            podmiot.IdentyfikatorPodmiotu.PelnaNazwa = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)source));
+            podmiot.IdentyfikatorPodmiotu.NIP = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 4)));
             podmiot.AdresPodmiotu = new TAdresPolski();
-            podmiot.AdresPodmiotu.KodKraju = new string(eua((am*)((byte*)source + 16)));
-            podmiot.AdresPodmiotu.Wojewodztwo = new string(eua((am*)((byte*)source + 20)));
-            podmiot.AdresPodmiotu.Powiat = new string(eua((am*)((byte*)source + 24)));
-            podmiot.AdresPodmiotu.Gmina = new string(eua((am*)((byte*)source + 28)));
-            podmiot.AdresPodmiotu.Ulica = new string(eua((am*)((byte*)source + 32)));
-            podmiot.AdresPodmiotu.NrDomu = new string(eua((am*)((byte*)source + 36)));
-            podmiot.AdresPodmiotu.NrLokalu = new string(eua((am*)((byte*)source + 40)));
-            podmiot.AdresPodmiotu.Miejscowosc = new string(eua((am*)((byte*)source + 44)));
-            podmiot.AdresPodmiotu.KodPocztowy = new string(eua((am*)((byte*)source + 48)));
+            podmiot.AdresPodmiotu.KodKraju = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 16)));
+            podmiot.AdresPodmiotu.Wojewodztwo = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 20)));
+            podmiot.AdresPodmiotu.Powiat = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 24)));
+            podmiot.AdresPodmiotu.Gmina = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 28)));
+            podmiot.AdresPodmiotu.Ulica = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 32)));
+            podmiot.AdresPodmiotu.NrDomu = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 36)));
+            podmiot.AdresPodmiotu.NrLokalu = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 40)));
+            podmiot.AdresPodmiotu.Miejscowosc = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 44)));
+            podmiot.AdresPodmiotu.KodPocztowy = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 48)));
             podmiot.NIP = podmiot.IdentyfikatorPodmiotu.NIP;
             podmiot.PelnaNazwa = podmiot.IdentyfikatorPodmiotu.PelnaNazwa;
-            podmiot.Email = new string(eua((am*)((byte*)source + 12)));
-            podmiot.AdresPodmiotu.Poczta = new string(eua((am*)((byte*)source + 52)));
+            podmiot.Email = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 12)));
+            podmiot.AdresPodmiotu.Poczta = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 52)));
             return podmiot;
         }
 
@@ -43,7 +41,7 @@ using am = ATL.am;
         internal static unsafe JPKPZWartosc dmn(JpkMagPzConverter* e, SJpkDowodMagazynowy* source)
         {
             JPKPZWartosc wartosc = new JPKPZWartosc();
-            wartosc.NumerPZ = new string(eua((am*)((byte*)source + 4)));
+            wartosc.NumerPZ = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 4)));
             SJpkDowodMagazynowy* numerFaPZ;
             DateTime dataFaPZ;
             DateTime dataOtrzymaniaPZ;
@@ -54,11 +52,11 @@ using am = ATL.am;
             wartosc.WartoscPZ = wartoscPZ;
             dataOtrzymaniaPZ = djj(*(FF_DATE*)((byte*)source + 20));
             wartosc.DataOtrzymaniaPZ = dataOtrzymaniaPZ;
-            wartosc.Dostawca = new string(eua((am*)((byte*)source + 24)));
+            wartosc.Dostawca = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 24)));
             numerFaPZ = (SJpkDowodMagazynowy*)((byte*)source + 28);
-            if (!eva((am*)numerFaPZ))
+            if (!CSimpleStringT_IsEmpty((ATL.CSimpleStringT*)numerFaPZ))
             {
-                wartosc.NumerFaPZ = new string(eua((am*)numerFaPZ));
+                wartosc.NumerFaPZ = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)numerFaPZ));
                 dataFaPZ = djj(*(FF_DATE*)((byte*)source + 32));
                 wartosc.DataFaPZ = dataFaPZ;
             }
@@ -68,14 +66,14 @@ using am = ATL.am;
         internal static unsafe JPKPZWiersz dmo(JpkMagPzWierszConverter* e, SJpkDowodMagazynowyWiersz* source)
         {
             JPKPZWiersz wiersz = new JPKPZWiersz();
-            wiersz.Numer2PZ = new string(eua((am*)((byte*)source + 4)));
-            wiersz.KodTowaruPZ = new string(eua((am*)((byte*)source + 8)));
-            wiersz.NazwaTowaruPZ = new string(eua((am*)((byte*)source + 12)));
+            wiersz.Numer2PZ = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 4)));
+            wiersz.KodTowaruPZ = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 8)));
+            wiersz.NazwaTowaruPZ = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 12)));
             decimal wartoscPozycji;
             decimal cenaJedn;
             decimal ilosc = new decimal(ROUND(*(double*)((byte*)source + 16), 6));
             wiersz.IloscPrzyjetaPZ = ilosc;
-            wiersz.JednostkaMiaryPZ = new string(eua((am*)((byte*)source + 24)));
+            wiersz.JednostkaMiaryPZ = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 24)));
             cenaJedn = new decimal(ROUND(*(double*)((byte*)source + 28), 2));
             wiersz.CenaJednPZ = cenaJedn;
             wartoscPozycji = new decimal(ROUND(*(double*)((byte*)source + 36), 2));
@@ -86,14 +84,14 @@ using am = ATL.am;
         internal static unsafe JPKWZWiersz dmq(JpkMagWzWierszConverter* e, SJpkDowodMagazynowyWiersz* source)
         {
             JPKWZWiersz wiersz = new JPKWZWiersz();
-            wiersz.Numer2WZ = new string(eua((am*)((byte*)source + 4)));
-            wiersz.KodTowaruWZ = new string(eua((am*)((byte*)source + 8)));
-            wiersz.NazwaTowaruWZ = new string(eua((am*)((byte*)source + 12)));
+            wiersz.Numer2WZ = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 4)));
+            wiersz.KodTowaruWZ = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 8)));
+            wiersz.NazwaTowaruWZ = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 12)));
             decimal wartoscPozycji;
             decimal cenaJedn;
             decimal ilosc = new decimal(ROUND(*(double*)((byte*)source + 16), 6));
             wiersz.IloscWydanaWZ = ilosc;
-            wiersz.JednostkaMiaryWZ = new string(eua((am*)((byte*)source + 24)));
+            wiersz.JednostkaMiaryWZ = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 24)));
             cenaJedn = new decimal(ROUND(*(double*)((byte*)source + 28), 2));
             wiersz.CenaJednWZ = cenaJedn;
             wartoscPozycji = new decimal(ROUND(*(double*)((byte*)source + 36), 2));
@@ -104,7 +102,7 @@ using am = ATL.am;
         internal static unsafe JPKRWWartosc dmr(JpkMagRwConverter* e, SJpkDowodMagazynowy* source)
         {
             JPKRWWartosc wartosc = new JPKRWWartosc();
-            wartosc.NumerRW = new string(eua((am*)((byte*)source + 4)));
+            wartosc.NumerRW = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 4)));
             DateTime dataWydania;
             decimal wartoscRW;
             DateTime dataRW = djj(*(FF_DATE*)((byte*)source + 8));
@@ -113,21 +111,21 @@ using am = ATL.am;
             wartosc.WartoscRW = wartoscRW;
             dataWydania = djj(*(FF_DATE*)((byte*)source + 20));
             wartosc.DataWydaniaRW = dataWydania;
-            wartosc.SkadRW = new string(eua((am*)((byte*)source + 36)));
+            wartosc.SkadRW = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 36)));
             return wartosc;
         }
 
         internal static unsafe JPKRWWiersz dms(JpkMagRwWierszConverter* e, SJpkDowodMagazynowyWiersz* source)
         {
             JPKRWWiersz wiersz = new JPKRWWiersz();
-            wiersz.Numer2RW = new string(eua((am*)((byte*)source + 4)));
-            wiersz.KodTowaruRW = new string(eua((am*)((byte*)source + 8)));
-            wiersz.NazwaTowaruRW = new string(eua((am*)((byte*)source + 12)));
+            wiersz.Numer2RW = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 4)));
+            wiersz.KodTowaruRW = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 8)));
+            wiersz.NazwaTowaruRW = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 12)));
             decimal wartoscPozycji;
             decimal cenaJedn;
             decimal ilosc = new decimal(ROUND(*(double*)((byte*)source + 16), 6));
             wiersz.IloscWydanaRW = ilosc;
-            wiersz.JednostkaMiaryRW = new string(eua((am*)((byte*)source + 24)));
+            wiersz.JednostkaMiaryRW = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 24)));
             cenaJedn = new decimal(ROUND(*(double*)((byte*)source + 28), 2));
             wiersz.CenaJednRW = cenaJedn;
             wartoscPozycji = new decimal(ROUND(*(double*)((byte*)source + 36), 2));
@@ -138,7 +136,7 @@ using am = ATL.am;
         internal static unsafe JPKMMWartosc dmt(JpkMagMmConverter* e, SJpkDowodMagazynowy* source)
         {
             JPKMMWartosc wartosc = new JPKMMWartosc();
-            wartosc.NumerMM = new string(eua((am*)((byte*)source + 4)));
+            wartosc.NumerMM = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 4)));
             DateTime dataWydania;
             decimal wartoscMM;
             DateTime dataMM = djj(*(FF_DATE*)((byte*)source + 8));
@@ -147,22 +145,22 @@ using am = ATL.am;
             wartosc.WartoscMM = wartoscMM;
             dataWydania = djj(*(FF_DATE*)((byte*)source + 20));
             wartosc.DataWydaniaMM = dataWydania;
-            wartosc.SkadMM = new string(eua((am*)((byte*)source + 36)));
-            wartosc.DokadMM = new string(eua((am*)((byte*)source + 40)));
+            wartosc.SkadMM = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 36)));
+            wartosc.DokadMM = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 40)));
             return wartosc;
         }
 
         internal static unsafe JPKMMWiersz dmu(JpkMagMmWierszConverter* e, SJpkDowodMagazynowyWiersz* source)
         {
             JPKMMWiersz wiersz = new JPKMMWiersz();
-            wiersz.Numer2MM = new string(eua((am*)((byte*)source + 4)));
-            wiersz.KodTowaruMM = new string(eua((am*)((byte*)source + 8)));
-            wiersz.NazwaTowaruMM = new string(eua((am*)((byte*)source + 12)));
+            wiersz.Numer2MM = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 4)));
+            wiersz.KodTowaruMM = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 8)));
+            wiersz.NazwaTowaruMM = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 12)));
             decimal wartoscPozycji;
             decimal cenaJedn;
             decimal ilosc = new decimal(ROUND(*(double*)((byte*)source + 16), 6));
             wiersz.IloscWydanaMM = ilosc;
-            wiersz.JednostkaMiaryMM = new string(eua((am*)((byte*)source + 24)));
+            wiersz.JednostkaMiaryMM = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 24)));
             cenaJedn = new decimal(ROUND(*(double*)((byte*)source + 28), 2));
             wiersz.CenaJednMM = cenaJedn;
             wartoscPozycji = new decimal(ROUND(*(double*)((byte*)source + 36), 2));
@@ -173,15 +171,15 @@ using am = ATL.am;
         internal static unsafe JPKZOiS dmv(JpkKrZOiSConverter* e, SJpkZOiS* source)
         {
             JPKZOiS zois = new JPKZOiS();
-            zois.KodKonta = new string(eua((am*)source));
-            zois.OpisKonta = new string(eua((am*)((byte*)source + 4)));
-            zois.TypKonta = new string(eua((am*)((byte*)source + 8)));
-            zois.KodZespolu = new string(eua((am*)((byte*)source + 12)));
-            zois.OpisZespolu = new string(eua((am*)((byte*)source + 16)));
-            zois.KodKategorii = new string(eua((am*)((byte*)source + 20)));
-            zois.OpisKategorii = new string(eua((am*)((byte*)source + 24)));
-            zois.KodPodkategorii = new string(eua((am*)((byte*)source + 28)));
-            zois.OpisPodkategorii = new string(eua((am*)((byte*)source + 32)));
+            zois.KodKonta = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)source));
+            zois.OpisKonta = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 4)));
+            zois.TypKonta = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 8)));
+            zois.KodZespolu = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 12)));
+            zois.OpisZespolu = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 16)));
+            zois.KodKategorii = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 20)));
+            zois.OpisKategorii = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 24)));
+            zois.KodPodkategorii = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 28)));
+            zois.OpisPodkategorii = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 32)));
             decimal saldoMa;
             decimal saldoWinien;
             decimal obrotyMaNarast;
@@ -211,13 +209,13 @@ using am = ATL.am;
         internal static unsafe JPKKontoZapis dmw(JpkKrKontoZapisConverter* e, SJpkKontoZapis* source)
         {
             JPKKontoZapis zapis = new JPKKontoZapis();
-            zapis.NrZapisu = new string(eua((am*)source));
-            zapis.KodKontaWinien = new string(eua((am*)((byte*)source + 4)));
-            zapis.KodWalutyWinien = new string(eua((am*)((byte*)source + 24)));
-            zapis.OpisZapisuWinien = new string(eua((am*)((byte*)source + 28)));
-            zapis.KodKontaMa = new string(eua((am*)((byte*)source + 32)));
-            zapis.KodWalutyMa = new string(eua((am*)((byte*)source + 52)));
-            zapis.OpisZapisuMa = new string(eua((am*)((byte*)source + 56)));
+            zapis.NrZapisu = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)source));
+            zapis.KodKontaWinien = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 4)));
+            zapis.KodWalutyWinien = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 24)));
+            zapis.OpisZapisuWinien = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 28)));
+            zapis.KodKontaMa = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 32)));
+            zapis.KodWalutyMa = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 52)));
+            zapis.OpisZapisuMa = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 56)));
             decimal kwotaMaWaluta;
             decimal kwotaMa;
             decimal kwotaWinienWaluta;
@@ -235,10 +233,10 @@ using am = ATL.am;
         internal static unsafe JPKDziennik dmx(JpkKrDziennikConverter* e, SJpkDziennik* source)
         {
             JPKDziennik dziennik = new JPKDziennik();
-            dziennik.NrZapisuDziennika = new string(eua((am*)source));
-            dziennik.OpisDziennika = new string(eua((am*)((byte*)source + 4)));
-            dziennik.NrDowoduKsiegowego = new string(eua((am*)((byte*)source + 8)));
-            dziennik.RodzajDowodu = new string(eua((am*)((byte*)source + 12)));
+            dziennik.NrZapisuDziennika = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)source));
+            dziennik.OpisDziennika = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 4)));
+            dziennik.NrDowoduKsiegowego = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 8)));
+            dziennik.RodzajDowodu = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 12)));
             decimal kwotaOperacji;
             DateTime dataKsiegowania;
             DateTime dataDowodu;
@@ -248,8 +246,8 @@ using am = ATL.am;
             dziennik.DataDowodu = dataDowodu;
             dataKsiegowania = djj(*(FF_DATE*)((byte*)source + 24));
             dziennik.DataKsiegowania = dataKsiegowania;
-            dziennik.KodOperatora = new string(eua((am*)((byte*)source + 28)));
-            dziennik.OpisOperacji = new string(eua((am*)((byte*)source + 32)));
+            dziennik.KodOperatora = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 28)));
+            dziennik.OpisOperacji = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 32)));
             kwotaOperacji = new decimal(ROUND(*(double*)((byte*)source + 36), 2));
             dziennik.DziennikKwotaOperacji = kwotaOperacji;
             return dziennik;
@@ -294,12 +292,12 @@ using am = ATL.am;
             wiersz.DataSprzedazy = dataSprzedazy;
             dataWystawienia = djj(*(FF_DATE*)((byte*)source + 4));
             wiersz.DataWystawienia = dataWystawienia;
-            wiersz.NrDokumentu = new string(eua((am*)((byte*)source + 8)));
+            wiersz.NrDokumentu = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 8)));
             nazwaNabywcy = (SJpkVatSprzedazWiersz*)((byte*)source + 16);
-            wiersz.NazwaNabywcy = new string(eua((am*)nazwaNabywcy));
-            wiersz.NrKontrahenta = new string(eua((am*)((byte*)source + 12)));
-            wiersz.NazwaNabywcy = new string(eua((am*)nazwaNabywcy));
-            wiersz.AdresNabywcy = new string(eua((am*)((byte*)source + 20)));
+            wiersz.NazwaNabywcy = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)nazwaNabywcy));
+            wiersz.NrKontrahenta = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 12)));
+            wiersz.NazwaNabywcy = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)nazwaNabywcy));
+            wiersz.AdresNabywcy = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 20)));
             nettoZwolniona = new decimal(ROUND(*(double*)((byte*)source + 24), 2));
             wiersz.NettoZwolniona = nettoZwolniona;
             nettoPoza = new decimal(ROUND(*(double*)((byte*)source + 32), 2));
@@ -379,10 +377,10 @@ using am = ATL.am;
             wiersz.DataZakupu = dataZakupu;
             dataWplywuFaktury = djj(*(FF_DATE*)((byte*)source + 20));
             wiersz.DataWplywuFaktury = dataWplywuFaktury;
-            wiersz.NrFaktury = new string(eua((am*)((byte*)source + 12)));
-            wiersz.NrIdWystawcy = new string(eua((am*)((byte*)source + 8)));
-            wiersz.NazwaWystawcy = new string(eua((am*)source));
-            wiersz.AdresWystawcy = new string(eua((am*)((byte*)source + 4)));
+            wiersz.NrFaktury = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 12)));
+            wiersz.NrIdWystawcy = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 8)));
+            wiersz.NazwaWystawcy = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)source));
+            wiersz.AdresWystawcy = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 4)));
             nettoSrodkiTrwale = new decimal(ROUND(*(double*)((byte*)source + 24), 2));
             wiersz.NettoSrodkiTrwale = nettoSrodkiTrwale;
             vatSrodkiTrwale = new decimal(ROUND(*(double*)((byte*)source + 32), 2));
@@ -408,8 +406,8 @@ using am = ATL.am;
             decimal kwotaOperacji;
             DateTime dataOperacji = djj(*(FF_DATE*)source);
             wiersz.DataOperacji = dataOperacji;
-            wiersz.NazwaPodmiotu = new string(eua((am*)((byte*)source + 4)));
-            wiersz.OpisOperacji = new string(eua((am*)((byte*)source + 8)));
+            wiersz.NazwaPodmiotu = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 4)));
+            wiersz.OpisOperacji = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 8)));
             kwotaOperacji = new decimal(ROUND(*(double*)((byte*)source + 12), 2));
             wiersz.KwotaOperacji = kwotaOperacji;
             return wiersz;
@@ -466,10 +464,10 @@ using am = ATL.am;
             decimal wydatkiRazem;
             DateTime dataZdarzenia = djj(*(FF_DATE*)source);
             wiersz.DataZdarzenia = dataZdarzenia;
-            wiersz.NrDowodu = new string(eua((am*)((byte*)source + 4)));
-            wiersz.KontrahentFirma = new string(eua((am*)((byte*)source + 8)));
-            wiersz.KontrahentAdres = new string(eua((am*)((byte*)source + 12)));
-            wiersz.OpisZdarzenia = new string(eua((am*)((byte*)source + 16)));
+            wiersz.NrDowodu = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 4)));
+            wiersz.KontrahentFirma = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 8)));
+            wiersz.KontrahentAdres = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 12)));
+            wiersz.OpisZdarzenia = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 16)));
             przychodTowaryUslugi = new decimal(ROUND(*(double*)((byte*)source + 20), 2));
             wiersz.PrzychodTowaryUslugi = przychodTowaryUslugi;
             przychodPozostale = new decimal(ROUND(*(double*)((byte*)source + 28), 2));
@@ -490,8 +488,8 @@ using am = ATL.am;
             wiersz.WydatkiPoleWolne = wydatkiPoleWolne;
             wartoscKosztu = new decimal(ROUND(*(double*)((byte*)source + 76), 2));
             wiersz.WartoscKosztu = wartoscKosztu;
-            wiersz.OpisKosztu = new string(eua((am*)((byte*)source + 84)));
-            wiersz.Uwagi = new string(eua((am*)((byte*)source + 88)));
+            wiersz.OpisKosztu = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 84)));
+            wiersz.Uwagi = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 88)));
             return wiersz;
         }
 
@@ -514,7 +512,7 @@ using am = ATL.am;
             wiersz.DataPrzychodu = dataPrzychodu;
             dataOtrzymaniaPrzychodu = djj(*(FF_DATE*)((byte*)source + 8));
             wiersz.DataOtrzymaniaPrzychodu = dataOtrzymaniaPrzychodu;
-            wiersz.NrDowodu = new string(eua((am*)((byte*)source + 12)));
+            wiersz.NrDowodu = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 12)));
             kwotaStawki20 = new decimal(ROUND(*(double*)((byte*)source + 16), 2));
             wiersz.KwotaStawki20 = kwotaStawki20;
             kwotaStawki17 = new decimal(ROUND(*(double*)((byte*)source + 24), 2));
@@ -538,10 +536,10 @@ using am = ATL.am;
         {
             JpkReportRecord record = new JpkReportRecord();
             record.Id = *((int*)source);
-            record.FileName = new string(eua((am*)((byte*)source + 4)));
-            record.FilePath = new string(eua((am*)((byte*)source + 8)));
-            record.FormCode = new string(eua((am*)((byte*)source + 12)));
-            record.Module = new string(eua((am*)((byte*)source + 16)));
+            record.FileName = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 4)));
+            record.FilePath = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 8)));
+            record.FormCode = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 12)));
+            record.Module = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 16)));
             DateTime createdDate;
             DateTime toDate;
             DateTime fromDate = djj(*(FF_DATE*)((byte*)source + 20));
@@ -549,8 +547,8 @@ using am = ATL.am;
             toDate = djj(*(FF_DATE*)((byte*)source + 24));
             record.ToDate = toDate;
             record.SubmittingPurpose = (JpkSubmittingPurpose)(short)(*((ushort*)((byte*)source + 28)));
-            record.TaxPayerName = new string(eua((am*)((byte*)source + 30)));
-            record.TaxPayerNip = new string(eua((am*)((byte*)source + 34)));
+            record.TaxPayerName = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 30)));
+            record.TaxPayerNip = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 34)));
             createdDate = djj(*(FF_DATE*)((byte*)source + 38));
             record.CreatedDate = createdDate;
             return record;
@@ -565,10 +563,10 @@ using am = ATL.am;
             sentDate = djj(*(FF_DATE*)((byte*)source + 12));
             System.Nullable<DateTime> sentDateValue = sentDate;
             state.SentDate = sentDateValue;
-            state.ReferenceNumber = new string(eua((am*)((byte*)source + 16)));
+            state.ReferenceNumber = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 16)));
             state.Code = (short)(*((ushort*)((byte*)source + 20)));
-            state.Description = new string(eua((am*)((byte*)source + 22)));
-            state.Details = new string(eua((am*)((byte*)source + 26)));
+            state.Description = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 22)));
+            state.Details = new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)((byte*)source + 26)));
             return state;
         }
     }

@@ -9,7 +9,7 @@ internal static unsafe class Native
 {
     public static byte* Record(uint size) => (byte*)Module1.@new(size);
 
-    public static void Text(byte* record, int offset, string text) => Module1.SetString((ATL.am*)(record + offset), text);
+    public static void Text(byte* record, int offset, string text) => Module1.SetString((ATL.CSimpleStringT*)(record + offset), text);
 
     public static void Date(byte* record, int offset, DateTime date) =>
         *(FF_DATE*)(record + offset) = new FF_DATE { day = (sbyte)date.Day, month = (sbyte)date.Month, year = (short)date.Year };

@@ -4,13 +4,13 @@ internal partial class Module1
 {
 	private static unsafe string JpkText(byte* record, int offset)
 	{
-		return new string(eua((ATL.am*)(record + offset)));
+		return new string(CSimpleStringT_GetString((ATL.CSimpleStringT*)(record + offset)));
 	}
 
 	private static unsafe string JpkOptionalText(byte* record, int offset)
 	{
-		ATL.am* text = (ATL.am*)(record + offset);
-		return euz(text) > 0 ? new string(eua(text)) : null;
+		ATL.CSimpleStringT* text = (ATL.CSimpleStringT*)(record + offset);
+		return CSimpleStringT_GetLength(text) > 0 ? new string(CSimpleStringT_GetString(text)) : null;
 	}
 
 	private static unsafe System.DateTime JpkDate(byte* record, int offset)
@@ -411,9 +411,9 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe void JpkNullServiceClearText(JpkNullService* service, ATL.ai* text)
+	internal static unsafe void JpkNullServiceClearText(JpkNullService* service, ATL.CStringT* text)
 	{
-		euc(text);
+		CStringT_dtor(text);
 	}
 
 	internal static unsafe void JpkNullServiceNoOp(JpkNullService* service, int value)
@@ -447,7 +447,7 @@ internal partial class Module1
 
 	internal static unsafe void DestroyStrRO(IStrRO* str)
 	{
-		euc((ATL.ai*)((byte*)str + 4));
+		CStringT_dtor((ATL.CStringT*)((byte*)str + 4));
 	}
 
 	internal static unsafe void UseDeclaration(JpkService* service, int declarationId)
@@ -637,7 +637,7 @@ internal partial class Module1
 		if (*(int*)vector != 0)
 		{
 			ezg((std._Container_base0*)vector);
-			DestroyStrings(vector, (ATL.ai*)*(int*)vector, (ATL.ai*)*(int*)((byte*)vector + 4));
+			DestroyStrings(vector, (ATL.CStringT*)*(int*)vector, (ATL.CStringT*)*(int*)((byte*)vector + 4));
 			delete((void*)*(int*)vector);
 			*(int*)vector = 0;
 			*(int*)((byte*)vector + 4) = 0;
@@ -666,15 +666,15 @@ internal partial class Module1
 		delete((void*)_Pnode);
 	}
 
-	internal static unsafe void DestroyStrings(std.kr* vector, ATL.ai* _First, ATL.ai* _Last)
+	internal static unsafe void DestroyStrings(std.kr* vector, ATL.CStringT* _First, ATL.CStringT* _Last)
 	{
-		ATL.ai* current = _First;
+		ATL.CStringT* current = _First;
 		if (_First != _Last)
 		{
 			do
 			{
-				euc(current);
-				current = (ATL.ai*)((byte*)current + 4);
+				CStringT_dtor(current);
+				current = (ATL.CStringT*)((byte*)current + 4);
 			} while (current != _Last);
 		}
 	}
@@ -696,7 +696,7 @@ internal partial class Module1
 			{
 				EraseSubtree(tree, (std.le*)*(int*)((byte*)_Pnode + 8));
 				_Pnode = (std.le*)*(int*)_Pnode;
-				euc((ATL.ai*)((byte*)_Rootnode + 20));
+				CStringT_dtor((ATL.CStringT*)((byte*)_Rootnode + 20));
 				delete((void*)_Rootnode);
 				_Rootnode = _Pnode;
 			} while (*(sbyte*)((byte*)_Pnode + 13) == 0);
@@ -712,7 +712,7 @@ internal partial class Module1
 			{
 				EraseSubtree(tree, (std.lg*)*(int*)((byte*)_Pnode + 8));
 				_Pnode = (std.lg*)*(int*)_Pnode;
-				euc((ATL.ai*)((byte*)_Rootnode + 16));
+				CStringT_dtor((ATL.CStringT*)((byte*)_Rootnode + 16));
 				delete((void*)_Rootnode);
 				_Rootnode = _Pnode;
 			} while (*(sbyte*)((byte*)_Pnode + 13) == 0);
