@@ -18,15 +18,15 @@ internal partial class Module1 {
 
     internal static unsafe CPwfFileList.delegate_proxy_type ekh(msclr.delegate_map.@internal.mf* delegateMap, CPwfFileList* pNativeTarget) {
         msclr.delegate_map.@internal.mf* proxyRoot = (msclr.delegate_map.@internal.mf*)((nint)delegateMap + 4);
-        if (ekm((mj*)proxyRoot) == null) {
-            ekl((mj*)proxyRoot, new CPwfFileList.delegate_proxy_type(pNativeTarget));
+        if (GetFileListProxyTarget((FileListProxyRoot*)proxyRoot) == null) {
+            SetFileListProxyRoot((FileListProxyRoot*)proxyRoot, new CPwfFileList.delegate_proxy_type(pNativeTarget));
         }
-        return ekm((mj*)proxyRoot);
+        return GetFileListProxyTarget((FileListProxyRoot*)proxyRoot);
     }
 
     [System.Security.SecuritySafeCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe mj* ekj(mj* root) {
+    internal static unsafe FileListProxyRoot* CreateFileListProxyRoot(FileListProxyRoot* root) {
         System.IntPtr handleValue = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
         *(int*)root = (int)handleValue.ToPointer();
         return root;
@@ -34,7 +34,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void ekk(mj* root) {
+    internal static unsafe void FreeFileListProxyRoot(FileListProxyRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Free();
@@ -43,7 +43,7 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe mj* ekl(mj* root, CPwfFileList.delegate_proxy_type target) {
+    internal static unsafe FileListProxyRoot* SetFileListProxyRoot(FileListProxyRoot* root, CPwfFileList.delegate_proxy_type target) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Target = (object)target;
@@ -51,24 +51,24 @@ internal partial class Module1 {
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe CPwfFileList.delegate_proxy_type ekm(mj* root) {
+    internal static unsafe CPwfFileList.delegate_proxy_type GetFileListProxyTarget(FileListProxyRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (CPwfFileList.delegate_proxy_type)handle.Target;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe CPwfFileList.delegate_proxy_type ekn(mj* root) {
+    internal static unsafe CPwfFileList.delegate_proxy_type GetFileListProxy(FileListProxyRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (CPwfFileList.delegate_proxy_type)handle.Target;
     }
 
-    internal static unsafe CRuntimeClass* ekr() {
+    internal static unsafe CRuntimeClass* GetPwfTaskListBaseClass() {
         return eco();
     }
 
-    internal static unsafe AFX_MSGMAP* eku(CPwfTaskList* taskList) {
+    internal static unsafe AFX_MSGMAP* GetMessageMap(CPwfTaskList* taskList) {
         return ekv();
     }
 
@@ -82,7 +82,7 @@ internal partial class Module1 {
         return result;
     }
 
-    internal static unsafe void elf(mr* lockObject) {
+    internal static unsafe void UnlockSingleLock(PwfTaskLockHolder* lockObject) {
         eyu((CSingleLock*)lockObject);
     }
 
@@ -115,16 +115,16 @@ internal partial class Module1 {
     }
 
     internal static unsafe Sage.PL.PWF.Defs.IPwfTaskRepository elk(PwfTaskBtbaseRepository* repository) {
-        return elt((ms*)((nint)repository + 8));
+        return GetTaskRepository((TaskRepositoryRoot*)((nint)repository + 8));
     }
 
     internal static unsafe void elo(QPwfTaskStarted* query) {
-        elv((mt*)((nint)query + 12));
+        FreeTaskRecordsRoot((TaskRecordsRoot*)((nint)query + 12));
     }
 
     [System.Security.SecuritySafeCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe ms* elq(ms* root) {
+    internal static unsafe TaskRepositoryRoot* CreateTaskRepositoryRoot(TaskRepositoryRoot* root) {
         System.IntPtr handleValue = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
         *(int*)root = (int)handleValue.ToPointer();
         return root;
@@ -132,7 +132,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void elr(ms* root) {
+    internal static unsafe void FreeTaskRepositoryRoot(TaskRepositoryRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Free();
@@ -141,7 +141,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe ms* els(ms* root, Sage.PL.PWF.Defs.IPwfTaskRepository target) {
+    internal static unsafe TaskRepositoryRoot* SetTaskRepositoryRoot(TaskRepositoryRoot* root, Sage.PL.PWF.Defs.IPwfTaskRepository target) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Target = (object)target;
@@ -149,7 +149,7 @@ internal partial class Module1 {
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Sage.PL.PWF.Defs.IPwfTaskRepository elt(ms* root) {
+    internal static unsafe Sage.PL.PWF.Defs.IPwfTaskRepository GetTaskRepository(TaskRepositoryRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (Sage.PL.PWF.Defs.IPwfTaskRepository)handle.Target;
@@ -157,7 +157,7 @@ internal partial class Module1 {
 
     [System.Security.SecuritySafeCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe mt* elu(mt* root) {
+    internal static unsafe TaskRecordsRoot* CreateTaskRecordsRoot(TaskRecordsRoot* root) {
         System.IntPtr handleValue = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
         *(int*)root = (int)handleValue.ToPointer();
         return root;
@@ -165,7 +165,7 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void elv(mt* root) {
+    internal static unsafe void FreeTaskRecordsRoot(TaskRecordsRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Free();
@@ -174,7 +174,7 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe mt* elw(mt* root, System.Collections.Generic.IList<Sage.PL.PWF.Defs.PwfTaskRecord> target) {
+    internal static unsafe TaskRecordsRoot* SetTaskRecordsRoot(TaskRecordsRoot* root, System.Collections.Generic.IList<Sage.PL.PWF.Defs.PwfTaskRecord> target) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Target = (object)target;
@@ -182,7 +182,7 @@ internal partial class Module1 {
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe System.Collections.Generic.IList<Sage.PL.PWF.Defs.PwfTaskRecord> elx(mt* root) {
+    internal static unsafe System.Collections.Generic.IList<Sage.PL.PWF.Defs.PwfTaskRecord> GetTaskRecords(TaskRecordsRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (System.Collections.Generic.IList<Sage.PL.PWF.Defs.PwfTaskRecord>)handle.Target;
@@ -238,9 +238,9 @@ internal partial class Module1 {
 
     internal static unsafe int emk(PwfTaskService* service) {
         PwfTaskService* managerRoot = (PwfTaskService*)((nint)service + 4);
-        if (null != (object)emp((mv*)managerRoot)) {
+        if (null != (object)GetTasksManagerTarget((TasksManagerRoot*)managerRoot)) {
             int exists;
-            if (!emq((mv*)managerRoot).CurrenSessionActiveTaskExists) {
+            if (!GetTasksManager((TasksManagerRoot*)managerRoot).CurrenSessionActiveTaskExists) {
                 exists = 0;
             } else {
                 exists = 1;
@@ -252,9 +252,9 @@ internal partial class Module1 {
 
     internal static unsafe int eml(PwfTaskService* service) {
         PwfTaskService* managerRoot = (PwfTaskService*)((nint)service + 4);
-        if (null != (object)emp((mv*)managerRoot)) {
+        if (null != (object)GetTasksManagerTarget((TasksManagerRoot*)managerRoot)) {
             int exists;
-            if (!emq((mv*)managerRoot).CurrenSessionFaultedTaskExists) {
+            if (!GetTasksManager((TasksManagerRoot*)managerRoot).CurrenSessionFaultedTaskExists) {
                 exists = 0;
             } else {
                 exists = 1;
@@ -266,7 +266,7 @@ internal partial class Module1 {
 
     [System.Security.SecuritySafeCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe mv* emm(mv* root) {
+    internal static unsafe TasksManagerRoot* CreateTasksManagerRoot(TasksManagerRoot* root) {
         System.IntPtr handleValue = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
         *(int*)root = (int)handleValue.ToPointer();
         return root;
@@ -274,7 +274,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void emn(mv* root) {
+    internal static unsafe void FreeTasksManagerRoot(TasksManagerRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Free();
@@ -283,7 +283,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe mv* emo(mv* root, Sage.PL.PWF.ApplicationLayer.TasksManagement.TasksManager target) {
+    internal static unsafe TasksManagerRoot* SetTasksManagerRoot(TasksManagerRoot* root, Sage.PL.PWF.ApplicationLayer.TasksManagement.TasksManager target) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Target = (object)target;
@@ -291,20 +291,20 @@ internal partial class Module1 {
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Sage.PL.PWF.ApplicationLayer.TasksManagement.TasksManager emp(mv* root) {
+    internal static unsafe Sage.PL.PWF.ApplicationLayer.TasksManagement.TasksManager GetTasksManagerTarget(TasksManagerRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (Sage.PL.PWF.ApplicationLayer.TasksManagement.TasksManager)handle.Target;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Sage.PL.PWF.ApplicationLayer.TasksManagement.TasksManager emq(mv* root) {
+    internal static unsafe Sage.PL.PWF.ApplicationLayer.TasksManagement.TasksManager GetTasksManager(TasksManagerRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (Sage.PL.PWF.ApplicationLayer.TasksManagement.TasksManager)handle.Target;
     }
 
-    internal static unsafe void emt(mw* lockObject) {
+    internal static unsafe void UnlockSingleLock(PwfFileLockHolder* lockObject) {
         eyu((CSingleLock*)lockObject);
     }
 
@@ -337,11 +337,11 @@ internal partial class Module1 {
     }
 
     internal static unsafe Sage.PL.PWF.Defs.ISdFileRepository emy(PwfFileBtbaseRepository* repository) {
-        return enk((mx*)((nint)repository + 8));
+        return GetSdFileRepository((SdFileRepositoryRoot*)((nint)repository + 8));
     }
 
     internal static unsafe void ena(QPwfAll* query) {
-        enm((my*)((nint)query + 4));
+        FreeSdFileRecordsRoot((SdFileRecordsRoot*)((nint)query + 4));
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -410,12 +410,12 @@ internal partial class Module1 {
     }
 
     internal static unsafe void ene(QPwfByState* query) {
-        enm((my*)((nint)query + 12));
+        FreeSdFileRecordsRoot((SdFileRecordsRoot*)((nint)query + 12));
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe mx* enh(mx* root) {
+    internal static unsafe SdFileRepositoryRoot* CreateSdFileRepositoryRoot(SdFileRepositoryRoot* root) {
         System.IntPtr handleValue = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
         *(int*)root = (int)handleValue.ToPointer();
         return root;
@@ -423,7 +423,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void eni(mx* root) {
+    internal static unsafe void FreeSdFileRepositoryRoot(SdFileRepositoryRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Free();
@@ -432,7 +432,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe mx* enj(mx* root, Sage.PL.PWF.Defs.ISdFileRepository target) {
+    internal static unsafe SdFileRepositoryRoot* SetSdFileRepositoryRoot(SdFileRepositoryRoot* root, Sage.PL.PWF.Defs.ISdFileRepository target) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Target = (object)target;
@@ -440,7 +440,7 @@ internal partial class Module1 {
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Sage.PL.PWF.Defs.ISdFileRepository enk(mx* root) {
+    internal static unsafe Sage.PL.PWF.Defs.ISdFileRepository GetSdFileRepository(SdFileRepositoryRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (Sage.PL.PWF.Defs.ISdFileRepository)handle.Target;
@@ -448,7 +448,7 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe my* enl(my* root) {
+    internal static unsafe SdFileRecordsRoot* CreateSdFileRecordsRoot(SdFileRecordsRoot* root) {
         System.IntPtr handleValue = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
         *(int*)root = (int)handleValue.ToPointer();
         return root;
@@ -456,7 +456,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void enm(my* root) {
+    internal static unsafe void FreeSdFileRecordsRoot(SdFileRecordsRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Free();
@@ -465,7 +465,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe my* enn(my* root, System.Collections.Generic.IList<Sage.PL.SDrive.Defs.SdFileRecord> target) {
+    internal static unsafe SdFileRecordsRoot* SetSdFileRecordsRoot(SdFileRecordsRoot* root, System.Collections.Generic.IList<Sage.PL.SDrive.Defs.SdFileRecord> target) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Target = (object)target;
@@ -473,28 +473,28 @@ internal partial class Module1 {
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe System.Collections.Generic.IList<Sage.PL.SDrive.Defs.SdFileRecord> eno(my* root) {
+    internal static unsafe System.Collections.Generic.IList<Sage.PL.SDrive.Defs.SdFileRecord> GetSdFileRecordsTarget(SdFileRecordsRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (System.Collections.Generic.IList<Sage.PL.SDrive.Defs.SdFileRecord>)handle.Target;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe System.Collections.Generic.IList<Sage.PL.SDrive.Defs.SdFileRecord> enp(my* root) {
+    internal static unsafe System.Collections.Generic.IList<Sage.PL.SDrive.Defs.SdFileRecord> GetSdFileRecords(SdFileRecordsRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (System.Collections.Generic.IList<Sage.PL.SDrive.Defs.SdFileRecord>)handle.Target;
     }
 
-    internal static unsafe CRuntimeClass* eod() {
+    internal static unsafe CRuntimeClass* GetTaxReportFileListBaseClass() {
         return eco();
     }
 
-    internal static unsafe AFX_MSGMAP* eog(CTaxReportFileList* fileList) {
+    internal static unsafe AFX_MSGMAP* GetMessageMap(CTaxReportFileList* fileList) {
         return eoh();
     }
 
-    internal static unsafe void eoj(CTaxReportFileList* fileList) {
+    internal static unsafe void DestroyTaxReportFileList(CTaxReportFileList* fileList) {
         ecx((CMxWinFormsObj*)fileList);
     }
 
@@ -508,37 +508,37 @@ internal partial class Module1 {
 
     internal static unsafe SendJpkViewModel epf(JpkReportService* service) {
         JpkReportService* viewModelRoot = (JpkReportService*)((nint)service + 12);
-        if ((object)eqf((nd*)viewModelRoot) != null) {
-            return eqf((nd*)viewModelRoot);
+        if ((object)GetSendJpkViewModelTarget((SendJpkViewModelRoot*)viewModelRoot) != null) {
+            return GetSendJpkViewModelTarget((SendJpkViewModelRoot*)viewModelRoot);
         }
         JpkReportService* settingsRoot = (JpkReportService*)((nint)service + 4);
-        JpkSettingsService jpkSettingsService = eqb((nc*)settingsRoot);
+        JpkSettingsService jpkSettingsService = GetJpkSettingsService((JpkSettingsServiceRoot*)settingsRoot);
         IAuthorizationDataProvider authorizationDataProvider = new AuthorizationDataProvider();
         SendManager sendManager = new SendManager((IJpkSettingsService)jpkSettingsService, authorizationDataProvider);
-        eqe((nd*)viewModelRoot, new SendJpkViewModel((IJpkReportRepository)epg(service), sendManager, (IJpkSettingsService)jpkSettingsService, (ICanExecuteService)new CanExecuteService(), (IActivation)new Sage.PL.EDK.Activation.EdkActivation()));
-        return eqf((nd*)viewModelRoot);
+        SetSendJpkViewModelRoot((SendJpkViewModelRoot*)viewModelRoot, new SendJpkViewModel((IJpkReportRepository)epg(service), sendManager, (IJpkSettingsService)jpkSettingsService, (ICanExecuteService)new CanExecuteService(), (IActivation)new Sage.PL.EDK.Activation.EdkActivation()));
+        return GetSendJpkViewModelTarget((SendJpkViewModelRoot*)viewModelRoot);
     }
 
     internal static unsafe JpkFileRepository epg(JpkReportService* service) {
         JpkReportService* repositoryRoot = (JpkReportService*)((nint)service + 16);
-        if ((object)eqk((ne*)repositoryRoot) != null) {
-            return eqk((ne*)repositoryRoot);
+        if ((object)GetJpkFileRepository((JpkFileRepositoryRoot*)repositoryRoot) != null) {
+            return GetJpkFileRepository((JpkFileRepositoryRoot*)repositoryRoot);
         }
-        JpkFileRepository jpkFileRepository = new JpkFileRepository((IJpkSettingsService)eqb((nc*)((nint)service + 4)), epe(service));
-        eqj((ne*)repositoryRoot, jpkFileRepository);
-        return eqk((ne*)repositoryRoot);
+        JpkFileRepository jpkFileRepository = new JpkFileRepository((IJpkSettingsService)GetJpkSettingsService((JpkSettingsServiceRoot*)((nint)service + 4)), epe(service));
+        SetJpkFileRepositoryRoot((JpkFileRepositoryRoot*)repositoryRoot, jpkFileRepository);
+        return GetJpkFileRepository((JpkFileRepositoryRoot*)repositoryRoot);
     }
 
     internal static unsafe void epi(JpkReportService* service) {
         JpkReportService* viewModelRoot = (JpkReportService*)((nint)service + 12);
-        if ((object)eqf((nd*)viewModelRoot) != null) {
-            eqg((nd*)viewModelRoot).RefreshCommand.Execute((object)null);
+        if ((object)GetSendJpkViewModelTarget((SendJpkViewModelRoot*)viewModelRoot) != null) {
+            GetSendJpkViewModel((SendJpkViewModelRoot*)viewModelRoot).RefreshCommand.Execute((object)null);
         }
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe na* epp(na* root) {
+    internal static unsafe ClientContextRoot* CreateClientContextRoot(ClientContextRoot* root) {
         System.IntPtr handleValue = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
         *(int*)root = (int)handleValue.ToPointer();
         return root;
@@ -546,7 +546,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void epq(na* root) {
+    internal static unsafe void FreeClientContextRoot(ClientContextRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Free();
@@ -555,7 +555,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe na* epr(na* root, ClientContext target) {
+    internal static unsafe ClientContextRoot* SetClientContextRoot(ClientContextRoot* root, ClientContext target) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Target = (object)target;
@@ -563,7 +563,7 @@ internal partial class Module1 {
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe ClientContext eps(na* root) {
+    internal static unsafe ClientContext GetClientContext(ClientContextRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (ClientContext)handle.Target;
@@ -571,7 +571,7 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe nb* ept(nb* root) {
+    internal static unsafe DeclarationViewModelRoot* CreateDeclarationViewModelRoot(DeclarationViewModelRoot* root) {
         System.IntPtr handleValue = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
         *(int*)root = (int)handleValue.ToPointer();
         return root;
@@ -579,7 +579,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void epu(nb* root) {
+    internal static unsafe void FreeDeclarationViewModelRoot(DeclarationViewModelRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Free();
@@ -588,7 +588,7 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe nb* epv(nb* root, Sage.PL.EDK.UI.ViewModels.DeclarationViewModel target) {
+    internal static unsafe DeclarationViewModelRoot* SetDeclarationViewModelRoot(DeclarationViewModelRoot* root, Sage.PL.EDK.UI.ViewModels.DeclarationViewModel target) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Target = (object)target;
@@ -596,14 +596,14 @@ internal partial class Module1 {
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Sage.PL.EDK.UI.ViewModels.DeclarationViewModel epw(nb* root) {
+    internal static unsafe Sage.PL.EDK.UI.ViewModels.DeclarationViewModel GetDeclarationViewModelTarget(DeclarationViewModelRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (Sage.PL.EDK.UI.ViewModels.DeclarationViewModel)handle.Target;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Sage.PL.EDK.UI.ViewModels.DeclarationViewModel epx(nb* root) {
+    internal static unsafe Sage.PL.EDK.UI.ViewModels.DeclarationViewModel GetDeclarationViewModel(DeclarationViewModelRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (Sage.PL.EDK.UI.ViewModels.DeclarationViewModel)handle.Target;
@@ -611,7 +611,7 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe nc* epy(nc* root) {
+    internal static unsafe JpkSettingsServiceRoot* CreateJpkSettingsServiceRoot(JpkSettingsServiceRoot* root) {
         System.IntPtr handleValue = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
         *(int*)root = (int)handleValue.ToPointer();
         return root;
@@ -619,7 +619,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void epz(nc* root) {
+    internal static unsafe void FreeJpkSettingsServiceRoot(JpkSettingsServiceRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Free();
@@ -628,7 +628,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe nc* eqa(nc* root, JpkSettingsService target) {
+    internal static unsafe JpkSettingsServiceRoot* SetJpkSettingsServiceRoot(JpkSettingsServiceRoot* root, JpkSettingsService target) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Target = (object)target;
@@ -636,7 +636,7 @@ internal partial class Module1 {
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe JpkSettingsService eqb(nc* root) {
+    internal static unsafe JpkSettingsService GetJpkSettingsService(JpkSettingsServiceRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (JpkSettingsService)handle.Target;
@@ -644,7 +644,7 @@ internal partial class Module1 {
 
     [System.Security.SecuritySafeCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe nd* eqc(nd* root) {
+    internal static unsafe SendJpkViewModelRoot* CreateSendJpkViewModelRoot(SendJpkViewModelRoot* root) {
         System.IntPtr handleValue = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
         *(int*)root = (int)handleValue.ToPointer();
         return root;
@@ -652,7 +652,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void eqd(nd* root) {
+    internal static unsafe void FreeSendJpkViewModelRoot(SendJpkViewModelRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Free();
@@ -661,7 +661,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe nd* eqe(nd* root, SendJpkViewModel target) {
+    internal static unsafe SendJpkViewModelRoot* SetSendJpkViewModelRoot(SendJpkViewModelRoot* root, SendJpkViewModel target) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Target = (object)target;
@@ -669,14 +669,14 @@ internal partial class Module1 {
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe SendJpkViewModel eqf(nd* root) {
+    internal static unsafe SendJpkViewModel GetSendJpkViewModelTarget(SendJpkViewModelRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (SendJpkViewModel)handle.Target;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe SendJpkViewModel eqg(nd* root) {
+    internal static unsafe SendJpkViewModel GetSendJpkViewModel(SendJpkViewModelRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (SendJpkViewModel)handle.Target;
@@ -684,7 +684,7 @@ internal partial class Module1 {
 
     [System.Security.SecuritySafeCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe ne* eqh(ne* root) {
+    internal static unsafe JpkFileRepositoryRoot* CreateJpkFileRepositoryRoot(JpkFileRepositoryRoot* root) {
         System.IntPtr handleValue = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
         *(int*)root = (int)handleValue.ToPointer();
         return root;
@@ -692,7 +692,7 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void eqi(ne* root) {
+    internal static unsafe void FreeJpkFileRepositoryRoot(JpkFileRepositoryRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Free();
@@ -701,7 +701,7 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe ne* eqj(ne* root, JpkFileRepository target) {
+    internal static unsafe JpkFileRepositoryRoot* SetJpkFileRepositoryRoot(JpkFileRepositoryRoot* root, JpkFileRepository target) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Target = (object)target;
@@ -709,7 +709,7 @@ internal partial class Module1 {
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe JpkFileRepository eqk(ne* root) {
+    internal static unsafe JpkFileRepository GetJpkFileRepository(JpkFileRepositoryRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (JpkFileRepository)handle.Target;
@@ -717,7 +717,7 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void eql(nf* root) {
+    internal static unsafe void FreeDeclarationControlRoot(DeclarationControlRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         handle.Free();
@@ -725,14 +725,14 @@ internal partial class Module1 {
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Sage.PL.EDK.UI.Controls.DeclarationControl eqm(nf* root) {
+    internal static unsafe Sage.PL.EDK.UI.Controls.DeclarationControl GetDeclarationControlTarget(DeclarationControlRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (Sage.PL.EDK.UI.Controls.DeclarationControl)handle.Target;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Sage.PL.EDK.UI.Controls.DeclarationControl eqn(nf* root) {
+    internal static unsafe Sage.PL.EDK.UI.Controls.DeclarationControl GetDeclarationControl(DeclarationControlRoot* root) {
         nint handleValue = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handleValue;
         return (Sage.PL.EDK.UI.Controls.DeclarationControl)handle.Target;

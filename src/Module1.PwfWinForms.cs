@@ -168,7 +168,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeTypeHandle(aq* this_)
+    internal static unsafe void FreeTypeHandle(TypeHandle* this_)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         handle.Free();
@@ -177,7 +177,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe aq* AssignTypeHandle(aq* this_, Type type)
+    internal static unsafe TypeHandle* AssignTypeHandle(TypeHandle* this_, Type type)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         handle.Target = type;
@@ -196,7 +196,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe lo* AllocReportHandle(lo* this_)
+    internal static unsafe ReportHandle* AllocReportHandle(ReportHandle* this_)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(int*)this_ = (int)handle.ToPointer();
@@ -205,7 +205,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeReportHandle(lo* this_)
+    internal static unsafe void FreeReportHandle(ReportHandle* this_)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         handle.Free();
@@ -214,7 +214,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe lo* AssignReportHandle(lo* this_, DxReport report)
+    internal static unsafe ReportHandle* AssignReportHandle(ReportHandle* this_, DxReport report)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         handle.Target = report;
@@ -222,7 +222,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe DxReport ReportFromHandle(lo* this_)
+    internal static unsafe DxReport ReportFromHandle(ReportHandle* this_)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         return (DxReport)handle.Target;
@@ -314,12 +314,12 @@ internal partial class Module1
 
     internal static unsafe IPwfConfigRepository GetConfigRepository(PwfConfigBtbaseRepository* this_)
     {
-        return ConfigRepositoryFromHandle((lp*)((nint)this_ + 8L));
+        return ConfigRepositoryFromHandle((ConfigRepositoryHandle*)((nint)this_ + 8L));
     }
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe lp* AllocConfigRepositoryHandle(lp* this_)
+    internal static unsafe ConfigRepositoryHandle* AllocConfigRepositoryHandle(ConfigRepositoryHandle* this_)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(int*)this_ = (int)handle.ToPointer();
@@ -328,7 +328,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeConfigRepositoryHandle(lp* this_)
+    internal static unsafe void FreeConfigRepositoryHandle(ConfigRepositoryHandle* this_)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         handle.Free();
@@ -337,7 +337,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe lp* AssignConfigRepositoryHandle(lp* this_, IPwfConfigRepository repository)
+    internal static unsafe ConfigRepositoryHandle* AssignConfigRepositoryHandle(ConfigRepositoryHandle* this_, IPwfConfigRepository repository)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         handle.Target = repository;
@@ -345,7 +345,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe IPwfConfigRepository ConfigRepositoryFromHandle(lp* this_)
+    internal static unsafe IPwfConfigRepository ConfigRepositoryFromHandle(ConfigRepositoryHandle* this_)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         return (IPwfConfigRepository)handle.Target;
@@ -426,10 +426,10 @@ internal partial class Module1
         int result;
         try
         {
-            bool flag = null != DocumentServiceFromHandle((lq*)ptr);
+            bool flag = null != DocumentServiceFromHandle((DocumentServiceHandle*)ptr);
             if (flag)
             {
-                result = DereferenceDocumentService((lq*)ptr).FilesReadyToImportCount();
+                result = DereferenceDocumentService((DocumentServiceHandle*)ptr).FilesReadyToImportCount();
             }
             else
             {
@@ -455,7 +455,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe lq* AllocDocumentServiceHandle(lq* this_)
+    internal static unsafe DocumentServiceHandle* AllocDocumentServiceHandle(DocumentServiceHandle* this_)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(int*)this_ = (int)handle.ToPointer();
@@ -464,7 +464,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeDocumentServiceHandle(lq* this_)
+    internal static unsafe void FreeDocumentServiceHandle(DocumentServiceHandle* this_)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         handle.Free();
@@ -473,7 +473,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe lq* AssignDocumentServiceHandle(lq* this_, DocumentService service)
+    internal static unsafe DocumentServiceHandle* AssignDocumentServiceHandle(DocumentServiceHandle* this_, DocumentService service)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         handle.Target = service;
@@ -481,14 +481,14 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe DocumentService DocumentServiceFromHandle(lq* this_)
+    internal static unsafe DocumentService DocumentServiceFromHandle(DocumentServiceHandle* this_)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         return (DocumentService)handle.Target;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe DocumentService DereferenceDocumentService(lq* this_)
+    internal static unsafe DocumentService DereferenceDocumentService(DocumentServiceHandle* this_)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         return (DocumentService)handle.Target;
@@ -648,7 +648,7 @@ internal partial class Module1
 
     internal static unsafe Pwf GetPwf(PwfService* this_)
     {
-        return PwfFromHandle((lr*)((nint)this_ + 4L));
+        return PwfFromHandle((PwfHandle*)((nint)this_ + 4L));
     }
 
     internal static unsafe void OnSdConnectionStateChanged(StateSdConnection state)
@@ -659,10 +659,10 @@ internal partial class Module1
     internal static unsafe int IsSdConfigured(PwfService* this_)
     {
         PwfService* ptr = (PwfService*)((nint)this_ + 8L);
-        bool flag = null != SecurityServiceFromHandle((me*)ptr);
+        bool flag = null != SecurityServiceFromHandle((SecurityServiceHandle*)ptr);
         if (flag)
         {
-            return DereferenceSecurityService((me*)ptr).IsSdConfigured() ? 1 : 0;
+            return DereferenceSecurityService((SecurityServiceHandle*)ptr).IsSdConfigured() ? 1 : 0;
         }
         return 0;
     }
@@ -670,10 +670,10 @@ internal partial class Module1
     internal static unsafe int IsLoggedIn(PwfService* this_)
     {
         PwfService* ptr = (PwfService*)((nint)this_ + 8L);
-        bool flag = null != SecurityServiceFromHandle((me*)ptr);
+        bool flag = null != SecurityServiceFromHandle((SecurityServiceHandle*)ptr);
         if (flag)
         {
-            return DereferenceSecurityService((me*)ptr).IsLoggedIn() ? 1 : 0;
+            return DereferenceSecurityService((SecurityServiceHandle*)ptr).IsLoggedIn() ? 1 : 0;
         }
         return 0;
     }
@@ -681,34 +681,34 @@ internal partial class Module1
     internal static unsafe int IsSdInitialised(PwfService* this_)
     {
         PwfService* ptr = (PwfService*)((nint)this_ + 8L);
-        bool flag = null != SecurityServiceFromHandle((me*)ptr);
+        bool flag = null != SecurityServiceFromHandle((SecurityServiceHandle*)ptr);
         if (flag)
         {
-            return DereferenceSecurityService((me*)ptr).IsSdInitialised() ? 1 : 0;
+            return DereferenceSecurityService((SecurityServiceHandle*)ptr).IsSdInitialised() ? 1 : 0;
         }
         return 0;
     }
 
     internal static unsafe int UseEds(PwfService* this_)
     {
-        return (DereferencePwf((lr*)((nint)this_ + 4L)).ConfigurationInfo.UseEDS ? 1 : 0);
+        return (DereferencePwf((PwfHandle*)((nint)this_ + 4L)).ConfigurationInfo.UseEDS ? 1 : 0);
     }
 
     internal static unsafe void SetEdsCredentials(PwfService* this_, SPwfEdsParams* @params)
     {
-        DereferencePwf((lr*)((nint)this_ + 4L)).SetEdsCredentials(new EdsCredentials(new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)@params)), new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)@params + 4L))), new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)@params + 8L)))));
+        DereferencePwf((PwfHandle*)((nint)this_ + 4L)).SetEdsCredentials(new EdsCredentials(new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)@params)), new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)@params + 4L))), new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)@params + 8L)))));
     }
 
     internal static unsafe void UpdateSageDriveExtendedFunctionality(PwfService* this_)
     {
-        SessionParameters sessionParameters = DereferencePwf((lr*)((nint)this_ + 4L)).SessionParameters;
+        SessionParameters sessionParameters = DereferencePwf((PwfHandle*)((nint)this_ + 4L)).SessionParameters;
         bool flag = fck((eFunActivityType)5) != 0;
         sessionParameters.SageDriveExtendedFunctionality = flag;
     }
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe lr* AllocPwfHandle(lr* this_)
+    internal static unsafe PwfHandle* AllocPwfHandle(PwfHandle* this_)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(int*)this_ = (int)handle.ToPointer();
@@ -717,7 +717,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreePwfHandle(lr* this_)
+    internal static unsafe void FreePwfHandle(PwfHandle* this_)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         handle.Free();
@@ -726,7 +726,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe lr* AssignPwfHandle(lr* this_, Pwf pwf)
+    internal static unsafe PwfHandle* AssignPwfHandle(PwfHandle* this_, Pwf pwf)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         handle.Target = pwf;
@@ -734,14 +734,14 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe Pwf PwfFromHandle(lr* this_)
+    internal static unsafe Pwf PwfFromHandle(PwfHandle* this_)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         return (Pwf)handle.Target;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe Pwf DereferencePwf(lr* this_)
+    internal static unsafe Pwf DereferencePwf(PwfHandle* this_)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         return (Pwf)handle.Target;
@@ -749,7 +749,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe me* AllocSecurityServiceHandle(me* this_)
+    internal static unsafe SecurityServiceHandle* AllocSecurityServiceHandle(SecurityServiceHandle* this_)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(int*)this_ = (int)handle.ToPointer();
@@ -758,7 +758,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeSecurityServiceHandle(me* this_)
+    internal static unsafe void FreeSecurityServiceHandle(SecurityServiceHandle* this_)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         handle.Free();
@@ -767,7 +767,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe me* AssignSecurityServiceHandle(me* this_, SecurityService service)
+    internal static unsafe SecurityServiceHandle* AssignSecurityServiceHandle(SecurityServiceHandle* this_, SecurityService service)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         handle.Target = service;
@@ -775,14 +775,14 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe SecurityService SecurityServiceFromHandle(me* this_)
+    internal static unsafe SecurityService SecurityServiceFromHandle(SecurityServiceHandle* this_)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         return (SecurityService)handle.Target;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe SecurityService DereferenceSecurityService(me* this_)
+    internal static unsafe SecurityService DereferenceSecurityService(SecurityServiceHandle* this_)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)this_);
         return (SecurityService)handle.Target;

@@ -53,13 +53,13 @@ internal struct JpkService { }
 internal struct JpkNullService { }
 internal struct IStrRO { }
 internal struct QJpkAll { }
-internal struct jn { }
-internal struct kc { }
-internal struct kd { }
-internal struct kz { }
-internal struct la { }
-internal struct lb { }
-internal struct li { }
+internal struct ExportDataContainerRoot { }
+internal struct ReportRepositoryRoot { }
+internal struct ReportRecordsRoot { }
+internal struct ExportServiceRoot { }
+internal struct ParametersAttendantRoot { }
+internal struct ParametersUIServiceRoot { }
+internal struct UIElementRoot { }
 internal struct JpkBtbaseRepository { }
 internal struct CJpkBtbaseRepository { }
 internal struct JpkReportService { }
@@ -92,8 +92,8 @@ internal unsafe partial class Module1
     // JpkContainer::JpkContainer: +4 the ExportDataContainer root.
     internal static JpkContainer* JpkContainer_ctor(JpkContainer* container)
     {
-        CreateExportDataContainerRoot((jn*)((byte*)container + 4));
-        SetExportDataContainerRoot((jn*)((byte*)container + 4), new ExportDataContainer());
+        CreateExportDataContainerRoot((ExportDataContainerRoot*)((byte*)container + 4));
+        SetExportDataContainerRoot((ExportDataContainerRoot*)((byte*)container + 4), new ExportDataContainer());
         return container;
     }
 
@@ -101,12 +101,12 @@ internal unsafe partial class Module1
     // +12 the parameters window service.
     internal static JpkService* JpkService_ctor(JpkService* service, JpkContainer* container)
     {
-        CreateExportServiceRoot((kz*)((byte*)service + 4));
-        SetExportServiceRoot((kz*)((byte*)service + 4), new ExportJpkToXmlService(GetExportDataContainer((jn*)((byte*)container + 4))));
-        CreateParametersAttendantRoot((la*)((byte*)service + 8));
-        SetParametersAttendantRoot((la*)((byte*)service + 8), new JpkParametersAttendant());
-        CreateParametersUIServiceRoot((lb*)((byte*)service + 12));
-        SetParametersUIServiceRoot((lb*)((byte*)service + 12), new Sage.PL.JPK.ViewLayer.Services.JpkParametersWindowService());
+        CreateExportServiceRoot((ExportServiceRoot*)((byte*)service + 4));
+        SetExportServiceRoot((ExportServiceRoot*)((byte*)service + 4), new ExportJpkToXmlService(GetExportDataContainer((ExportDataContainerRoot*)((byte*)container + 4))));
+        CreateParametersAttendantRoot((ParametersAttendantRoot*)((byte*)service + 8));
+        SetParametersAttendantRoot((ParametersAttendantRoot*)((byte*)service + 8), new JpkParametersAttendant());
+        CreateParametersUIServiceRoot((ParametersUIServiceRoot*)((byte*)service + 12));
+        SetParametersUIServiceRoot((ParametersUIServiceRoot*)((byte*)service + 12), new Sage.PL.JPK.ViewLayer.Services.JpkParametersWindowService());
         return service;
     }
 
@@ -114,7 +114,7 @@ internal unsafe partial class Module1
     internal static JpkBtbaseRepository* dvf(JpkBtbaseRepository* repository, CXBtbase* btbase)
     {
         *(int*)((byte*)repository + 4) = (int)btbase;
-        CreateReportRepositoryRoot((kc*)((byte*)repository + 8));
+        CreateReportRepositoryRoot((ReportRepositoryRoot*)((byte*)repository + 8));
         return repository;
     }
 
@@ -122,14 +122,14 @@ internal unsafe partial class Module1
     // file repository stay empty until epf / epg.
     internal static JpkReportService* JpkReportService_ctor(JpkReportService* service, string jpkDirectory)
     {
-        epy((nc*)((byte*)service + 4));
-        eqa((nc*)((byte*)service + 4), new JpkSettingsService(jpkDirectory));
-        epp((na*)((byte*)service + 8));
-        epr((na*)((byte*)service + 8), new ClientContext());
-        eqc((nd*)((byte*)service + 12));
-        eqh((ne*)((byte*)service + 16));
+        CreateJpkSettingsServiceRoot((JpkSettingsServiceRoot*)((byte*)service + 4));
+        SetJpkSettingsServiceRoot((JpkSettingsServiceRoot*)((byte*)service + 4), new JpkSettingsService(jpkDirectory));
+        CreateClientContextRoot((ClientContextRoot*)((byte*)service + 8));
+        SetClientContextRoot((ClientContextRoot*)((byte*)service + 8), new ClientContext());
+        CreateSendJpkViewModelRoot((SendJpkViewModelRoot*)((byte*)service + 12));
+        CreateJpkFileRepositoryRoot((JpkFileRepositoryRoot*)((byte*)service + 16));
         return service;
     }
 
-    internal static ClientContext epe(JpkReportService* service) => eps((na*)((byte*)service + 8));
+    internal static ClientContext epe(JpkReportService* service) => GetClientContext((ClientContextRoot*)((byte*)service + 8));
 }

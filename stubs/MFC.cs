@@ -104,7 +104,7 @@ internal unsafe partial class Module1
     internal static Control CreateViewControl(CMxWinFormsView* view, Type controlType)
     {
         *(int*)((byte*)view + 240) = (int)GCHandle.ToIntPtr(GCHandle.Alloc(null));
-        AssignTypeHandle((aq*)((byte*)view + 240), controlType);
+        AssignTypeHandle((TypeHandle*)((byte*)view + 240), controlType);
         Control control = (Control)Activator.CreateInstance(controlType);
         Form window = new Form();
         window.Controls.Add(control);
@@ -126,7 +126,7 @@ internal unsafe partial class Module1
         {
             GCHandle.FromIntPtr((IntPtr)(*(int*)(site + 240))).Free();
             delete(site);
-            FreeTypeHandle((aq*)((byte*)view + 240));
+            FreeTypeHandle((TypeHandle*)((byte*)view + 240));
         }
         delete(view);
     }

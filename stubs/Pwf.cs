@@ -29,27 +29,27 @@ internal struct CPwfControlObj { }
 internal struct QPwfAll { }
 internal struct QPwfByState { }
 internal struct QPwfTaskStarted { }
-internal struct lo { }
-internal struct lp { }
-internal struct lq { }
-internal struct lr { }
-internal struct me { }
-internal struct mj { }
-internal struct ms { }
-internal struct mt { }
-internal struct mv { }
-internal struct mx { }
-internal struct my { }
-internal struct na { }
-internal struct nb { }
-internal struct nc { }
-internal struct nd { }
-internal struct ne { }
-internal struct nf { }
-internal struct aq { }
-internal struct ka { }
-internal struct mr { }
-internal struct mw { }
+internal struct ReportHandle { }
+internal struct ConfigRepositoryHandle { }
+internal struct DocumentServiceHandle { }
+internal struct PwfHandle { }
+internal struct SecurityServiceHandle { }
+internal struct FileListProxyRoot { }
+internal struct TaskRepositoryRoot { }
+internal struct TaskRecordsRoot { }
+internal struct TasksManagerRoot { }
+internal struct SdFileRepositoryRoot { }
+internal struct SdFileRecordsRoot { }
+internal struct ClientContextRoot { }
+internal struct DeclarationViewModelRoot { }
+internal struct JpkSettingsServiceRoot { }
+internal struct SendJpkViewModelRoot { }
+internal struct JpkFileRepositoryRoot { }
+internal struct DeclarationControlRoot { }
+internal struct TypeHandle { }
+internal struct JpkLockHolder { }
+internal struct PwfTaskLockHolder { }
+internal struct PwfFileLockHolder { }
 internal struct CTaxReportFileList { }
 internal struct CPwfConfig { }
 internal struct CDxReportPreview { }
@@ -262,42 +262,42 @@ internal unsafe partial class Module1
     internal static PwfConfigBtbaseRepository* eeu(PwfConfigBtbaseRepository* repository, CXBtbase* btbase)
     {
         *(int*)((byte*)repository + 4) = (int)btbase;
-        AllocConfigRepositoryHandle((lp*)((byte*)repository + 8));
-        AssignConfigRepositoryHandle((lp*)((byte*)repository + 8), new PwfConfigRepository(repository));
+        AllocConfigRepositoryHandle((ConfigRepositoryHandle*)((byte*)repository + 8));
+        AssignConfigRepositoryHandle((ConfigRepositoryHandle*)((byte*)repository + 8), new PwfConfigRepository(repository));
         return repository;
     }
 
     internal static PwfTaskBtbaseRepository* elg(PwfTaskBtbaseRepository* repository, CXBtbase* btbase)
     {
         *(int*)((byte*)repository + 4) = (int)btbase;
-        elq((ms*)((byte*)repository + 8));
-        els((ms*)((byte*)repository + 8), new PwfTaskRepository(repository));
+        CreateTaskRepositoryRoot((TaskRepositoryRoot*)((byte*)repository + 8));
+        SetTaskRepositoryRoot((TaskRepositoryRoot*)((byte*)repository + 8), new PwfTaskRepository(repository));
         return repository;
     }
 
     internal static PwfFileBtbaseRepository* emu(PwfFileBtbaseRepository* repository, CXBtbase* btbase)
     {
         *(int*)((byte*)repository + 4) = (int)btbase;
-        enh((mx*)((byte*)repository + 8));
-        enj((mx*)((byte*)repository + 8), new SdFileRepository(repository));
+        CreateSdFileRepositoryRoot((SdFileRepositoryRoot*)((byte*)repository + 8));
+        SetSdFileRepositoryRoot((SdFileRepositoryRoot*)((byte*)repository + 8), new SdFileRepository(repository));
         return repository;
     }
 
     // PwfService::PwfService: +4 the Pwf, +8 its security service; connection changes go to the control object.
     internal static PwfService* PwfService_ctor(PwfService* service, Pwf pwf)
     {
-        AllocPwfHandle((lr*)((byte*)service + 4));
-        AssignPwfHandle((lr*)((byte*)service + 4), pwf);
-        AllocSecurityServiceHandle((me*)((byte*)service + 8));
-        AssignSecurityServiceHandle((me*)((byte*)service + 8), new SecurityService(pwf));
+        AllocPwfHandle((PwfHandle*)((byte*)service + 4));
+        AssignPwfHandle((PwfHandle*)((byte*)service + 4), pwf);
+        AllocSecurityServiceHandle((SecurityServiceHandle*)((byte*)service + 8));
+        AssignSecurityServiceHandle((SecurityServiceHandle*)((byte*)service + 8), new SecurityService(pwf));
         pwf.ConnectionStateChanged += OnSdConnectionStateChanged;
         return service;
     }
 
     internal static PwfFileService* efk(PwfFileService* service, IPwfService* baseService)
     {
-        AllocDocumentServiceHandle((lq*)((byte*)service + 4));
-        AssignDocumentServiceHandle((lq*)((byte*)service + 4), new DocumentService(GetPwf((PwfService*)baseService)));
+        AllocDocumentServiceHandle((DocumentServiceHandle*)((byte*)service + 4));
+        AssignDocumentServiceHandle((DocumentServiceHandle*)((byte*)service + 4), new DocumentService(GetPwf((PwfService*)baseService)));
         return service;
     }
 
@@ -308,8 +308,8 @@ internal unsafe partial class Module1
         Pwf pwf = GetPwf((PwfService*)baseService);
         TasksManager manager = new TasksManager(pwf.TaskRepository, pwf.SessionParameters);
         manager.TaskChanged += emj;
-        emm((mv*)((byte*)service + 4));
-        emo((mv*)((byte*)service + 4), manager);
+        CreateTasksManagerRoot((TasksManagerRoot*)((byte*)service + 4));
+        SetTasksManagerRoot((TasksManagerRoot*)((byte*)service + 4), manager);
         return service;
     }
 

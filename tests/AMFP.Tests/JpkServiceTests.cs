@@ -36,9 +36,9 @@ public unsafe class JpkServiceTests
 
         JpkReportRecord record = Module1.dng(null, (SJpkRaport*)raport);
         JpkReportState state = Module1.dnh(null, (SJpkStatus*)status);
-        Module1.CreateReportRecordsRoot((kd*)query);
-        Module1.SetReportRecordsRoot((kd*)query, new List<JpkReportRecord> { record });
-        IList<JpkReportRecord> kept = Module1.GetReportRecords((kd*)query);
+        Module1.CreateReportRecordsRoot((ReportRecordsRoot*)query);
+        Module1.SetReportRecordsRoot((ReportRecordsRoot*)query, new List<JpkReportRecord> { record });
+        IList<JpkReportRecord> kept = Module1.GetReportRecords((ReportRecordsRoot*)query);
         Module1.DestroyJpkAll((QJpkAll*)query);
 
         Assert.Equal((12, "JPK_V7M.xml", "JPK_V7M", March31, JpkSubmittingPurpose.Korekta, "Firma", "5260001246", March31),
@@ -55,11 +55,11 @@ public unsafe class JpkServiceTests
         byte* root = Native.Record(4u);
         var repository = new JpkFileRepository(new JpkSettingsService(Path.GetTempPath()), new ClientContext());
 
-        Module1.CreateReportRepositoryRoot((kc*)root);
-        Module1.SetReportRepositoryRoot((kc*)root, repository);
+        Module1.CreateReportRepositoryRoot((ReportRepositoryRoot*)root);
+        Module1.SetReportRepositoryRoot((ReportRepositoryRoot*)root, repository);
 
-        Assert.Same(repository, Module1.GetReportRepository((kc*)root));
-        Module1.FreeReportRepositoryRoot((kc*)root);
+        Assert.Same(repository, Module1.GetReportRepository((ReportRepositoryRoot*)root));
+        Module1.FreeReportRepositoryRoot((ReportRepositoryRoot*)root);
         Assert.Equal(0, *(int*)root);
     }
 
@@ -82,7 +82,7 @@ public unsafe class JpkServiceTests
         string written = Module1.ExportJpkToXmlFileWithoutParamsWindow(service, new JpkExportParams { FilePath = path });
 
         Assert.Equal(path, written);
-        Assert.False(Module1.GetExportService((kz*)((byte*)service + 4)).ShowGui);
+        Assert.False(Module1.GetExportService((ExportServiceRoot*)((byte*)service + 4)).ShowGui);
         var records = XDocument.Load(path).Root.Elements();
         Assert.Collection(records,
             r => Assert.Equal(new[] { "Lp=1", "Kwota=123.45", "Korekta=true" }, Fields(r)),
@@ -102,7 +102,7 @@ public unsafe class JpkServiceTests
     public void J12_ParametersEventsAndParametersWindow()
     {
         JpkService* service = Module1.JpkService_ctor((JpkService*)Native.Record(16u), Module1.JpkContainer_ctor((JpkContainer*)Native.Record(8u)));
-        JpkParametersAttendant attendant = Module1.GetParametersAttendant((la*)((byte*)service + 8));
+        JpkParametersAttendant attendant = Module1.GetParametersAttendant((ParametersAttendantRoot*)((byte*)service + 8));
         int declaration = 0;
         string account = null;
         attendant.DeclarationSelected += (s, e) => declaration = e.DeclarationId;
@@ -113,7 +113,7 @@ public unsafe class JpkServiceTests
         Module1.HideParamsWindow(service);
 
         Assert.Equal((7, "201-01"), (declaration, account));
-        var window = (Sage.PL.JPK.ViewLayer.Services.JpkParametersWindowService)Module1.GetParametersUIService((lb*)((byte*)service + 12));
+        var window = (Sage.PL.JPK.ViewLayer.Services.JpkParametersWindowService)Module1.GetParametersUIService((ParametersUIServiceRoot*)((byte*)service + 12));
         Assert.False(window.Visible);
     }
 
@@ -137,7 +137,7 @@ public unsafe class JpkServiceTests
         JpkReportService* service = Module1.JpkReportService_ctor((JpkReportService*)Native.Record(20u), folder);
 
         Module1.epi(service);
-        Assert.Null(Module1.eqf((nd*)((byte*)service + 12)));
+        Assert.Null(Module1.GetSendJpkViewModelTarget((SendJpkViewModelRoot*)((byte*)service + 12)));
         var viewModel = Module1.epf(service);
         File.WriteAllText(Path.Combine(folder, "JPK_V7M.xml"), "<JPK/>");
         Module1.epi(service);

@@ -118,7 +118,7 @@ public unsafe class PwfRepositoryTests
         *(Guid*)(record + 52) = guid;
         Native.Text(record, 68, "IMP");
         byte* query = Native.Record(16u);
-        Module1.elu((mt*)(query + 12));
+        Module1.CreateTaskRecordsRoot((TaskRecordsRoot*)(query + 12));
 
         PwfTaskRecord task = Module1.ToPwfTaskRecord((SPwfTask*)record);
         Module1.elo((QPwfTaskStarted*)query);
@@ -203,8 +203,8 @@ public unsafe class PwfRepositoryTests
     public void J17_FileQueriesFreeTheirListRoots()
     {
         byte* all = Native.Record(8u), byState = Native.Record(16u);
-        Module1.enl((my*)(all + 4));
-        Module1.enl((my*)(byState + 12));
+        Module1.CreateSdFileRecordsRoot((SdFileRecordsRoot*)(all + 4));
+        Module1.CreateSdFileRecordsRoot((SdFileRecordsRoot*)(byState + 12));
 
         Module1.ena((QPwfAll*)all);
         Module1.ene((QPwfByState*)byState);

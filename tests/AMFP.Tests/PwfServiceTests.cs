@@ -68,7 +68,7 @@ public unsafe class PwfServiceTests
         Assert.Equal((0, 1), (Module1.emk(service), Module1.eml(service)));
         session.CompanyId = 7;
         Assert.Equal((0, 0), (Module1.emk(service), Module1.eml(service)));
-        Module1.emq((mv*)((byte*)service + 4)).ReportTaskChanged(new PwfTaskRecord());
+        Module1.GetTasksManager((TasksManagerRoot*)((byte*)service + 4)).ReportTaskChanged(new PwfTaskRecord());
         Assert.Equal(1, Notices(8));
         Module1.pwfSynchronisationTest = 1;
         Assert.True(Module1.CreatePwfTaskService((IPwfService*)Service(pwf)) != null);
@@ -82,7 +82,7 @@ public unsafe class PwfServiceTests
         var pwf = new Pwf(Tasks(), new SessionParameters { SageDriveExtendedFunctionality = true });
         PwfService* service = Service(pwf);
         PwfService* withoutSecurity = (PwfService*)Native.Record(12u);
-        Module1.AllocSecurityServiceHandle((me*)((byte*)withoutSecurity + 8));
+        Module1.AllocSecurityServiceHandle((SecurityServiceHandle*)((byte*)withoutSecurity + 8));
         byte* eds = Native.Record(12u);
         Native.Text(eds, 0, "login");
         Native.Text(eds, 4, "hasło");

@@ -133,7 +133,7 @@ public unsafe class RuntimeTests
         CChartListViewObj* view = (CChartListViewObj*)Module1.ChartListViewObj_CreateObject();
         byte* factory = Native.Record(8u), map = Native.Record(8u);
         Module1.new_ppBinding_CS((DelegateProxyRoot*)(factory + 4));
-        Module1.ekj((mj*)(map + 4));
+        Module1.CreateFileListProxyRoot((FileListProxyRoot*)(map + 4));
         var proxy = Module1.GetBoundDelegate((msclr.delegate_map.@internal.delegate_proxy_factory*)factory, view);
         var fileListProxy = Module1.ekh((msclr.delegate_map.@internal.mf*)map, (CPwfFileList*)view);
 

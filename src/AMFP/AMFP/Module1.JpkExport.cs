@@ -96,38 +96,38 @@ internal partial class Module1
 
 	internal static unsafe void SetFieldValue(JpkContainer* container, sbyte* fieldName, long val)
 	{
-		GetExportDataContainer((jn*)((byte*)container + 4)).SetFieldValue(new Sage.PL.JPK.ApplicationLayer.Schema.JpkFieldValue(new string(fieldName), (object)val));
+		GetExportDataContainer((ExportDataContainerRoot*)((byte*)container + 4)).SetFieldValue(new Sage.PL.JPK.ApplicationLayer.Schema.JpkFieldValue(new string(fieldName), (object)val));
 	}
 
 	internal static unsafe void SetFieldValue(JpkContainer* container, sbyte* fieldName, double val)
 	{
-		GetExportDataContainer((jn*)((byte*)container + 4)).SetFieldValue(new Sage.PL.JPK.ApplicationLayer.Schema.JpkFieldValue(new string(fieldName), (object)val));
+		GetExportDataContainer((ExportDataContainerRoot*)((byte*)container + 4)).SetFieldValue(new Sage.PL.JPK.ApplicationLayer.Schema.JpkFieldValue(new string(fieldName), (object)val));
 	}
 
 	internal static unsafe void SetFieldValue(JpkContainer* container, sbyte* fieldName, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool val)
 	{
-		GetExportDataContainer((jn*)((byte*)container + 4)).SetFieldValue(new Sage.PL.JPK.ApplicationLayer.Schema.JpkFieldValue(new string(fieldName), (object)val));
+		GetExportDataContainer((ExportDataContainerRoot*)((byte*)container + 4)).SetFieldValue(new Sage.PL.JPK.ApplicationLayer.Schema.JpkFieldValue(new string(fieldName), (object)val));
 	}
 
 	internal static unsafe void SetFieldValue(JpkContainer* container, sbyte* fieldName, sbyte* val)
 	{
-		GetExportDataContainer((jn*)((byte*)container + 4)).SetFieldValue(new Sage.PL.JPK.ApplicationLayer.Schema.JpkFieldValue(new string(fieldName), (object)new string(val)));
+		GetExportDataContainer((ExportDataContainerRoot*)((byte*)container + 4)).SetFieldValue(new Sage.PL.JPK.ApplicationLayer.Schema.JpkFieldValue(new string(fieldName), (object)new string(val)));
 	}
 
 	internal static unsafe void SetFieldValue(JpkContainer* container, sbyte* fieldName, FF_DATE* val)
 	{
 		System.DateTime dateVal = djj(*val);
-		GetExportDataContainer((jn*)((byte*)container + 4)).SetFieldValue(new Sage.PL.JPK.ApplicationLayer.Schema.JpkFieldValue(new string(fieldName), (object)dateVal));
+		GetExportDataContainer((ExportDataContainerRoot*)((byte*)container + 4)).SetFieldValue(new Sage.PL.JPK.ApplicationLayer.Schema.JpkFieldValue(new string(fieldName), (object)dateVal));
 	}
 
 	internal static unsafe void SetLastField(JpkContainer* container)
 	{
-		GetExportDataContainer((jn*)((byte*)container + 4)).SetLastField();
+		GetExportDataContainer((ExportDataContainerRoot*)((byte*)container + 4)).SetLastField();
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe jn* CreateExportDataContainerRoot(jn* root)
+	internal static unsafe ExportDataContainerRoot* CreateExportDataContainerRoot(ExportDataContainerRoot* root)
 	{
 		System.IntPtr addr = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc((object)null));
 		*(int*)root = (int)addr.ToPointer();
@@ -136,7 +136,7 @@ internal partial class Module1
 
 	[System.Diagnostics.DebuggerStepThrough]
 	[System.Security.SecurityCritical]
-	internal static unsafe void FreeExportDataContainerRoot(jn* root)
+	internal static unsafe void FreeExportDataContainerRoot(ExportDataContainerRoot* root)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -146,7 +146,7 @@ internal partial class Module1
 
 	[System.Security.SecurityCritical]
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe jn* SetExportDataContainerRoot(jn* root, Sage.PL.JPK.ApplicationLayer.Domain.ExportDataContainer t)
+	internal static unsafe ExportDataContainerRoot* SetExportDataContainerRoot(ExportDataContainerRoot* root, Sage.PL.JPK.ApplicationLayer.Domain.ExportDataContainer t)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -155,7 +155,7 @@ internal partial class Module1
 	}
 
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe Sage.PL.JPK.ApplicationLayer.Domain.ExportDataContainer GetExportDataContainer(jn* root)
+	internal static unsafe Sage.PL.JPK.ApplicationLayer.Domain.ExportDataContainer GetExportDataContainer(ExportDataContainerRoot* root)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -199,7 +199,7 @@ internal partial class Module1
 		exp((std.at*)map);
 	}
 
-	internal static unsafe void UnlockSingleLock(ka* lockHolder)
+	internal static unsafe void UnlockSingleLock(JpkLockHolder* lockHolder)
 	{
 		eyu((CSingleLock*)lockHolder);
 	}
@@ -246,12 +246,12 @@ internal partial class Module1
 
 	internal static unsafe void DestroyJpkAll(QJpkAll* query)
 	{
-		FreeReportRecordsRoot((kd*)query);
+		FreeReportRecordsRoot((ReportRecordsRoot*)query);
 	}
 
 	[System.Security.SecuritySafeCritical]
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe kc* CreateReportRepositoryRoot(kc* root)
+	internal static unsafe ReportRepositoryRoot* CreateReportRepositoryRoot(ReportRepositoryRoot* root)
 	{
 		System.IntPtr addr = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc((object)null));
 		*(int*)root = (int)addr.ToPointer();
@@ -260,7 +260,7 @@ internal partial class Module1
 
 	[System.Security.SecurityCritical]
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeReportRepositoryRoot(kc* root)
+	internal static unsafe void FreeReportRepositoryRoot(ReportRepositoryRoot* root)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -270,7 +270,7 @@ internal partial class Module1
 
 	[System.Security.SecurityCritical]
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe kc* SetReportRepositoryRoot(kc* root, Sage.PL.JPK.ApplicationLayer.Interface.IJpkReportRepository t)
+	internal static unsafe ReportRepositoryRoot* SetReportRepositoryRoot(ReportRepositoryRoot* root, Sage.PL.JPK.ApplicationLayer.Interface.IJpkReportRepository t)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -279,7 +279,7 @@ internal partial class Module1
 	}
 
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe Sage.PL.JPK.ApplicationLayer.Interface.IJpkReportRepository GetReportRepository(kc* root)
+	internal static unsafe Sage.PL.JPK.ApplicationLayer.Interface.IJpkReportRepository GetReportRepository(ReportRepositoryRoot* root)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -288,7 +288,7 @@ internal partial class Module1
 
 	[System.Diagnostics.DebuggerStepThrough]
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe kd* CreateReportRecordsRoot(kd* root)
+	internal static unsafe ReportRecordsRoot* CreateReportRecordsRoot(ReportRecordsRoot* root)
 	{
 		System.IntPtr addr = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc((object)null));
 		*(int*)root = (int)addr.ToPointer();
@@ -297,7 +297,7 @@ internal partial class Module1
 
 	[System.Diagnostics.DebuggerStepThrough]
 	[System.Security.SecurityCritical]
-	internal static unsafe void FreeReportRecordsRoot(kd* root)
+	internal static unsafe void FreeReportRecordsRoot(ReportRecordsRoot* root)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -307,7 +307,7 @@ internal partial class Module1
 
 	[System.Security.SecurityCritical]
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe kd* SetReportRecordsRoot(kd* root, System.Collections.Generic.IList<Sage.PL.JPK.ApplicationLayer.Domain.JpkReportRecord> t)
+	internal static unsafe ReportRecordsRoot* SetReportRecordsRoot(ReportRecordsRoot* root, System.Collections.Generic.IList<Sage.PL.JPK.ApplicationLayer.Domain.JpkReportRecord> t)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -316,7 +316,7 @@ internal partial class Module1
 	}
 
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe System.Collections.Generic.IList<Sage.PL.JPK.ApplicationLayer.Domain.JpkReportRecord> GetReportRecords(kd* root)
+	internal static unsafe System.Collections.Generic.IList<Sage.PL.JPK.ApplicationLayer.Domain.JpkReportRecord> GetReportRecords(ReportRecordsRoot* root)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -431,18 +431,18 @@ internal partial class Module1
 	internal static unsafe string ExportJpkToXmlFileWithoutParamsWindow(JpkService* service, Sage.PL.JPK.ApplicationLayer.Domain.JpkExportParams exportParams)
 	{
 		JpkService* jpkService = (JpkService*)((byte*)service + 4);
-		GetExportService((kz*)jpkService).ShowGui = false;
-		return GetExportService((kz*)jpkService).ExportJpkToXmlFile_WithoutParamsWindow(exportParams);
+		GetExportService((ExportServiceRoot*)jpkService).ShowGui = false;
+		return GetExportService((ExportServiceRoot*)jpkService).ExportJpkToXmlFile_WithoutParamsWindow(exportParams);
 	}
 
 	internal static unsafe void HideParamsWindow(JpkService* service)
 	{
-		GetParametersUIService((lb*)((byte*)service + 12)).HideParamsWindow();
+		GetParametersUIService((ParametersUIServiceRoot*)((byte*)service + 12)).HideParamsWindow();
 	}
 
 	internal static unsafe void DestroyJpkContainer(JpkContainer* container)
 	{
-		FreeExportDataContainerRoot((jn*)((byte*)container + 4));
+		FreeExportDataContainerRoot((ExportDataContainerRoot*)((byte*)container + 4));
 	}
 
 	internal static unsafe void DestroyStrRO(IStrRO* str)
@@ -452,7 +452,7 @@ internal partial class Module1
 
 	internal static unsafe void UseDeclaration(JpkService* service, int declarationId)
 	{
-		GetParametersAttendant((la*)((byte*)service + 8)).UseDeclaration(declarationId);
+		GetParametersAttendant((ParametersAttendantRoot*)((byte*)service + 8)).UseDeclaration(declarationId);
 	}
 
 	internal static string StripTimePart(string str)
@@ -479,7 +479,7 @@ internal partial class Module1
 
 	[System.Diagnostics.DebuggerStepThrough]
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe kz* CreateExportServiceRoot(kz* root)
+	internal static unsafe ExportServiceRoot* CreateExportServiceRoot(ExportServiceRoot* root)
 	{
 		System.IntPtr addr = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc((object)null));
 		*(int*)root = (int)addr.ToPointer();
@@ -488,7 +488,7 @@ internal partial class Module1
 
 	[System.Diagnostics.DebuggerStepThrough]
 	[System.Security.SecurityCritical]
-	internal static unsafe void FreeExportServiceRoot(kz* root)
+	internal static unsafe void FreeExportServiceRoot(ExportServiceRoot* root)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -498,7 +498,7 @@ internal partial class Module1
 
 	[System.Diagnostics.DebuggerStepThrough]
 	[System.Security.SecurityCritical]
-	internal static unsafe kz* SetExportServiceRoot(kz* root, Sage.PL.JPK.ApplicationLayer.Services.ExportJpkToXmlService t)
+	internal static unsafe ExportServiceRoot* SetExportServiceRoot(ExportServiceRoot* root, Sage.PL.JPK.ApplicationLayer.Services.ExportJpkToXmlService t)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -507,7 +507,7 @@ internal partial class Module1
 	}
 
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe Sage.PL.JPK.ApplicationLayer.Services.ExportJpkToXmlService GetExportServiceTarget(kz* root)
+	internal static unsafe Sage.PL.JPK.ApplicationLayer.Services.ExportJpkToXmlService GetExportServiceTarget(ExportServiceRoot* root)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -515,7 +515,7 @@ internal partial class Module1
 	}
 
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe Sage.PL.JPK.ApplicationLayer.Services.ExportJpkToXmlService GetExportService(kz* root)
+	internal static unsafe Sage.PL.JPK.ApplicationLayer.Services.ExportJpkToXmlService GetExportService(ExportServiceRoot* root)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -524,7 +524,7 @@ internal partial class Module1
 
 	[System.Security.SecuritySafeCritical]
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe la* CreateParametersAttendantRoot(la* root)
+	internal static unsafe ParametersAttendantRoot* CreateParametersAttendantRoot(ParametersAttendantRoot* root)
 	{
 		System.IntPtr addr = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc((object)null));
 		*(int*)root = (int)addr.ToPointer();
@@ -533,7 +533,7 @@ internal partial class Module1
 
 	[System.Diagnostics.DebuggerStepThrough]
 	[System.Security.SecurityCritical]
-	internal static unsafe void FreeParametersAttendantRoot(la* root)
+	internal static unsafe void FreeParametersAttendantRoot(ParametersAttendantRoot* root)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -543,7 +543,7 @@ internal partial class Module1
 
 	[System.Security.SecurityCritical]
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe la* SetParametersAttendantRoot(la* root, JpkParametersAttendant t)
+	internal static unsafe ParametersAttendantRoot* SetParametersAttendantRoot(ParametersAttendantRoot* root, JpkParametersAttendant t)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -552,7 +552,7 @@ internal partial class Module1
 	}
 
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe JpkParametersAttendant GetParametersAttendantTarget(la* root)
+	internal static unsafe JpkParametersAttendant GetParametersAttendantTarget(ParametersAttendantRoot* root)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -560,7 +560,7 @@ internal partial class Module1
 	}
 
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe JpkParametersAttendant GetParametersAttendant(la* root)
+	internal static unsafe JpkParametersAttendant GetParametersAttendant(ParametersAttendantRoot* root)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -569,7 +569,7 @@ internal partial class Module1
 
 	[System.Diagnostics.DebuggerStepThrough]
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe lb* CreateParametersUIServiceRoot(lb* root)
+	internal static unsafe ParametersUIServiceRoot* CreateParametersUIServiceRoot(ParametersUIServiceRoot* root)
 	{
 		System.IntPtr addr = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc((object)null));
 		*(int*)root = (int)addr.ToPointer();
@@ -578,7 +578,7 @@ internal partial class Module1
 
 	[System.Security.SecurityCritical]
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeParametersUIServiceRoot(lb* root)
+	internal static unsafe void FreeParametersUIServiceRoot(ParametersUIServiceRoot* root)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -588,7 +588,7 @@ internal partial class Module1
 
 	[System.Diagnostics.DebuggerStepThrough]
 	[System.Security.SecurityCritical]
-	internal static unsafe lb* SetParametersUIServiceRoot(lb* root, Sage.PL.JPK.ApplicationLayer.Interface.IJpkParametersUIService t)
+	internal static unsafe ParametersUIServiceRoot* SetParametersUIServiceRoot(ParametersUIServiceRoot* root, Sage.PL.JPK.ApplicationLayer.Interface.IJpkParametersUIService t)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -597,7 +597,7 @@ internal partial class Module1
 	}
 
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe Sage.PL.JPK.ApplicationLayer.Interface.IJpkParametersUIService GetParametersUIServiceTarget(lb* root)
+	internal static unsafe Sage.PL.JPK.ApplicationLayer.Interface.IJpkParametersUIService GetParametersUIServiceTarget(ParametersUIServiceRoot* root)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -605,7 +605,7 @@ internal partial class Module1
 	}
 
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe Sage.PL.JPK.ApplicationLayer.Interface.IJpkParametersUIService GetParametersUIService(lb* root)
+	internal static unsafe Sage.PL.JPK.ApplicationLayer.Interface.IJpkParametersUIService GetParametersUIService(ParametersUIServiceRoot* root)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -753,7 +753,7 @@ internal partial class Module1
 
 	[System.Diagnostics.DebuggerStepThrough]
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe li* CreateUIElementRoot(li* root)
+	internal static unsafe UIElementRoot* CreateUIElementRoot(UIElementRoot* root)
 	{
 		System.IntPtr addr = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc((object)null));
 		*(int*)root = (int)addr.ToPointer();
@@ -762,7 +762,7 @@ internal partial class Module1
 
 	[System.Diagnostics.DebuggerStepThrough]
 	[System.Security.SecurityCritical]
-	internal static unsafe void FreeUIElementRoot(li* root)
+	internal static unsafe void FreeUIElementRoot(UIElementRoot* root)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -772,7 +772,7 @@ internal partial class Module1
 
 	[System.Security.SecurityCritical]
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe li* SetUIElementRoot(li* root, System.Windows.UIElement t)
+	internal static unsafe UIElementRoot* SetUIElementRoot(UIElementRoot* root, System.Windows.UIElement t)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
@@ -781,7 +781,7 @@ internal partial class Module1
 	}
 
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe System.Windows.UIElement GetUIElement(li* root)
+	internal static unsafe System.Windows.UIElement GetUIElement(UIElementRoot* root)
 	{
 		System.IntPtr addr = new System.IntPtr(*(int*)root);
 		System.Runtime.InteropServices.GCHandle h = (System.Runtime.InteropServices.GCHandle)addr;
