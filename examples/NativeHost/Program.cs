@@ -7,18 +7,18 @@ internal static unsafe class Program
 {
     private static void Main()
     {
-        // J1: an SJpkPodmiot record (CStrings at 0..52) converted to JPKPodmiot.
+        // An SJpkPodmiot record (CStrings at 0..52) converted to JPKPodmiot.
         byte* subject = (byte*)Module1.@new(56u);
         string[] texts = { "Biuro Rachunkowe Sp. z o.o.", "5260001246", null, "biuro@example.pl", "PL", "mazowieckie",
             "Warszawa", "Warszawa", "Marszałkowska", "10", "5", "Warszawa", "00-001", "Warszawa" };
         for (int i = 0; i < texts.Length; i++)
             Module1.SetString((ATL.CSimpleStringT*)(subject + 4 * i), texts[i]);
         var podmiot = Module1.dmh(null, (SJpkPodmiot*)subject);
-        Console.WriteLine($"J1 podmiot: {podmiot.PelnaNazwa}, NIP {podmiot.NIP}, {podmiot.Email}, " +
+        Console.WriteLine($"Podmiot: {podmiot.PelnaNazwa}, NIP {podmiot.NIP}, {podmiot.Email}, " +
             $"{podmiot.AdresPodmiotu.Ulica} {podmiot.AdresPodmiotu.NrDomu}/{podmiot.AdresPodmiotu.NrLokalu}, " +
             $"{podmiot.AdresPodmiotu.KodPocztowy} {podmiot.AdresPodmiotu.Miejscowosc}");
 
-        // J10, J11: a record of three fields, exported without the parameters window.
+        // A record of three fields, exported without the parameters window.
         JpkContainer* container = Module1.JpkContainer_ctor((JpkContainer*)Module1.@new(8u));
         Module1.SetFieldValue(container, Ansi("NrDokumentu"), Ansi("FV/1/2024"));
         Module1.SetFieldValue(container, Ansi("Kwota"), 1234.5);
@@ -29,11 +29,11 @@ internal static unsafe class Program
         JpkService* service = Module1.JpkService_ctor((JpkService*)Module1.@new(16u), container);
         string path = Module1.ExportJpkToXmlFileWithoutParamsWindow(service,
             new JpkExportParams { FilePath = Path.Combine(Path.GetTempPath(), "AMFP-JPK.xml") });
-        Console.WriteLine("J11 plik: " + path);
+        Console.WriteLine("Plik: " + path);
         Console.WriteLine(File.ReadAllText(path));
         Module1.DestroyJpkContainer(container);
 
-        // J17: a Btrieve file of two SPwfFile records, read back by file names.
+        // A Btrieve file of two SPwfFile records, read back by file names.
         CXBtbase* file = BtrieveFile.Open(132u);
         string[] names = { "faktura-1.pdf", "faktura-2.pdf" };
         for (int i = 0; i < names.Length; i++)
@@ -47,7 +47,7 @@ internal static unsafe class Program
         }
         CBtbaseRepository* repository = Module1.CreatePwfFileBtbaseRepository(file);
         foreach (var sdFile in Module1.emy((PwfFileBtbaseRepository*)repository).GetRecords(7, new[] { "faktura-2.pdf", "brak.pdf", "faktura-1.pdf" }))
-            Console.WriteLine($"J17 plik {sdFile.Id}: {sdFile.FileName}, dokument {sdFile.DocumentNumber}, firma {sdFile.CompanyId}");
+            Console.WriteLine($"Plik {sdFile.Id}: {sdFile.FileName}, dokument {sdFile.DocumentNumber}, firma {sdFile.CompanyId}");
         Module1.emw((CPwfBtbaseRepository*)repository);
     }
 

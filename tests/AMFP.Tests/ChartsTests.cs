@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Sage.PL.Charts;
 using Xunit;
 
-// J24-J27: chart list, pivot grid with chart, chart tables, text streams.
+// Chart list, pivot grid with chart, chart tables, text streams.
 public unsafe class ChartsTests
 {
     private static int Field(CChartsControlObj* obj, int offset) => *(int*)((byte*)obj + offset);
@@ -16,7 +16,7 @@ public unsafe class ChartsTests
         Module1.MakeTable(new[] { "Konto", "Kwota" }, Enumerable.Range(1, rows).Select(i => new[] { "20" + i, i + "00,00" }).ToArray());
 
     [Fact]
-    public void J24_ChartsListWindowKeptInTheProxy_FailureReported()
+    public void ChartsListWindowKeptInTheProxy_FailureReported()
     {
         Module1.CreateChartsControlObjects();
         CChartListProxy* proxy = (CChartListProxy*)Module1.CreateChartListProxy();
@@ -31,7 +31,7 @@ public unsafe class ChartsTests
     }
 
     [Fact]
-    public void J24_RowEventsReachTheChartListControlObject()
+    public void RowEventsReachTheChartListControlObject()
     {
         Module1.CreateChartsControlObjects();
         CChartListProxy* proxy = (CChartListProxy*)Module1.CreateChartListProxy();
@@ -45,7 +45,7 @@ public unsafe class ChartsTests
     }
 
     [Fact]
-    public void J24_RowDataGetterAnswers()
+    public void RowDataGetterAnswers()
     {
         CChartsControlObj* charts = Module1.CreateChartsControlObjects();
         var e = new ChartDataEventArgs(5);
@@ -68,7 +68,7 @@ public unsafe class ChartsTests
     }
 
     [Fact]
-    public void J25_PivotGridShowsTheTraversalRows_CloseAllChartsClosesEveryWindow()
+    public void PivotGridShowsTheTraversalRows_CloseAllChartsClosesEveryWindow()
     {
         Module1.CreateChartsControlObjects();
         CChartsProxy* proxy = (CChartsProxy*)Module1.CreateChartsProxy();
@@ -84,10 +84,10 @@ public unsafe class ChartsTests
     }
 
     [Fact]
-    public void J26_EmptyChartAndSendingToTheSpreadsheetProgram()
+    public void EmptyChartAndSendingToTheSpreadsheetProgram()
     {
         CChartsProxy* proxy = (CChartsProxy*)Module1.CreateChartsProxy();
-        Module1.spreadsheetFolder = Path.Combine(Path.GetTempPath(), "AMFP-J26-" + Guid.NewGuid().ToString("N"));
+        Module1.spreadsheetFolder = Path.Combine(Path.GetTempPath(), "AMFP-spreadsheet-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Module1.spreadsheetFolder);
 
         Assert.Equal((1, 0), (Module1.IsChartEmpty(proxy, Table(0)), Module1.IsChartEmpty(proxy, Table(2))));
@@ -101,7 +101,7 @@ public unsafe class ChartsTests
     }
 
     [Fact]
-    public void J27_TextGoesToAStreamAndBack_EmptyTextGivesNoStream()
+    public void TextGoesToAStreamAndBack_EmptyTextGivesNoStream()
     {
         const string text = "Zażółć gęślą jaźń";
 

@@ -7,13 +7,13 @@ using Sage.PL.JPK.ApplicationLayer.Interface;
 using Sage.PL.JPK.Infrastructure;
 using Xunit;
 
-// J9-J14: the JPK report register, export, parameters, dates and send view.
+// The JPK report register, export, parameters, dates and send view.
 public unsafe class JpkServiceTests
 {
     private static readonly DateTime March31 = new DateTime(2024, 3, 31);
 
     [Fact]
-    public void J9_ReportAndStatusRecords_ReportRecordsRootFreedByDestroyJpkAll()
+    public void ReportAndStatusRecords_ReportRecordsRootFreedByDestroyJpkAll()
     {
         byte* raport = Native.Record(42u);
         *(int*)raport = 12;
@@ -50,7 +50,7 @@ public unsafe class JpkServiceTests
     }
 
     [Fact]
-    public void J9_ReportRepositoryRootKeepsTheRepository()
+    public void ReportRepositoryRootKeepsTheRepository()
     {
         byte* root = Native.Record(4u);
         var repository = new JpkFileRepository(new JpkSettingsService(Path.GetTempPath()), new ClientContext());
@@ -64,7 +64,7 @@ public unsafe class JpkServiceTests
     }
 
     [Fact]
-    public void J10_J11_ContainerFilledByTheNativeHalfIsExportedWithoutTheParametersWindow()
+    public void ContainerFilledByTheNativeHalfIsExportedWithoutTheParametersWindow()
     {
         JpkContainer* container = Module1.JpkContainer_ctor((JpkContainer*)Native.Record(8u));
         FF_DATE* date = (FF_DATE*)Native.Record(4u);
@@ -77,7 +77,7 @@ public unsafe class JpkServiceTests
         Module1.SetFieldValue(container, Native.Ansi("Data"), date);
         Module1.SetLastField(container);
         JpkService* service = Module1.JpkService_ctor((JpkService*)Native.Record(16u), container);
-        string path = Path.Combine(Path.GetTempPath(), "AMFP-J11-" + Guid.NewGuid().ToString("N") + ".xml");
+        string path = Path.Combine(Path.GetTempPath(), "AMFP-export-" + Guid.NewGuid().ToString("N") + ".xml");
 
         string written = Module1.ExportJpkToXmlFileWithoutParamsWindow(service, new JpkExportParams { FilePath = path });
 
@@ -99,7 +99,7 @@ public unsafe class JpkServiceTests
     }
 
     [Fact]
-    public void J12_ParametersEventsAndParametersWindow()
+    public void ParametersEventsAndParametersWindow()
     {
         JpkService* service = Module1.JpkService_ctor((JpkService*)Native.Record(16u), Module1.JpkContainer_ctor((JpkContainer*)Native.Record(8u)));
         JpkParametersAttendant attendant = Module1.GetParametersAttendant((ParametersAttendantRoot*)((byte*)service + 8));
@@ -124,15 +124,15 @@ public unsafe class JpkServiceTests
     [InlineData("2024-03-31 10:00", true)]
     [InlineData("31/03/2024", false)]
     [InlineData("", false)]
-    public void J13_ParseJpkDate(string text, bool parses)
+    public void ParseJpkDate(string text, bool parses)
     {
         Assert.Equal(parses ? March31 : DateTime.MinValue, Module1.ParseJpkDate(text));
     }
 
     [Fact]
-    public void J14_SendViewModelAndRepositoryAreMadeOnce_RefreshReadsTheJpkFolder()
+    public void SendViewModelAndRepositoryAreMadeOnce_RefreshReadsTheJpkFolder()
     {
-        string folder = Path.Combine(Path.GetTempPath(), "AMFP-J14-" + Guid.NewGuid().ToString("N"));
+        string folder = Path.Combine(Path.GetTempPath(), "AMFP-send-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(folder);
         JpkReportService* service = Module1.JpkReportService_ctor((JpkReportService*)Native.Record(20u), folder);
 

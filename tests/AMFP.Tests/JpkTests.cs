@@ -1,13 +1,13 @@
 using System;
 using Xunit;
 
-// J1-J8: JPK rows converted from native records.
+// JPK rows converted from native records.
 public unsafe class JpkTests
 {
     private static readonly DateTime March31 = new DateTime(2024, 3, 31), April2 = new DateTime(2024, 4, 2);
 
     [Fact]
-    public void J1_SubjectAndOrderControlRecordsBecomeJpkHeaderRows()
+    public void SubjectAndOrderControlRecordsBecomeJpkHeaderRows()
     {
         byte* record = Native.Record(56u);
         string[] texts = { "Firma Sp. z o.o.", "5260001246", null, "biuro@firma.pl", "PL", "mazowieckie", "Warszawa", "Warszawa",
@@ -45,7 +45,7 @@ public unsafe class JpkTests
     }
 
     [Fact]
-    public void J2_WarehouseDocumentsAndTheirRows()
+    public void WarehouseDocumentsAndTheirRows()
     {
         byte* doc = WarehouseDocument("FV/9/2024");
         byte* row = Native.Record(44u);
@@ -77,7 +77,7 @@ public unsafe class JpkTests
     }
 
     [Fact]
-    public void J2_ReceiptWithoutInvoiceNumberLeavesInvoiceFieldsUnset()
+    public void ReceiptWithoutInvoiceNumberLeavesInvoiceFieldsUnset()
     {
         var pz = Module1.dmn(null, (SJpkDowodMagazynowy*)WarehouseDocument(null));
 
@@ -87,7 +87,7 @@ public unsafe class JpkTests
     }
 
     [Fact]
-    public void J3_LedgerAccountEntryAndJournalRows()
+    public void LedgerAccountEntryAndJournalRows()
     {
         byte* account = Native.Record(100u);
         for (int i = 0; i < 9; i++)
@@ -126,7 +126,7 @@ public unsafe class JpkTests
     }
 
     [Fact]
-    public void J4_VatSaleAndPurchaseRows()
+    public void VatSaleAndPurchaseRows()
     {
         byte* sale = Native.Record(288u);
         Native.Date(sale, 0, March31);
@@ -157,7 +157,7 @@ public unsafe class JpkTests
     }
 
     [Fact]
-    public void J5_BankStatementRowAndOpeningBalance()
+    public void BankStatementRowAndOpeningBalance()
     {
         byte* row = Native.Record(20u);
         Native.Date(row, 0, March31);
@@ -174,7 +174,7 @@ public unsafe class JpkTests
     }
 
     [Fact]
-    public void J6_RevenueBookInfoStockTakingAndRowWithTotals()
+    public void RevenueBookInfoStockTakingAndRowWithTotals()
     {
         byte* info = Native.Record(32u);
         for (int i = 0; i < 4; i++)
@@ -204,7 +204,7 @@ public unsafe class JpkTests
     }
 
     [Fact]
-    public void J7_FlatRateTaxRecordRow()
+    public void FlatRateTaxRecordRow()
     {
         byte* row = Native.Record(96u);
         Native.Date(row, 0, March31);
@@ -222,7 +222,7 @@ public unsafe class JpkTests
     }
 
     [Fact]
-    public void J8_V7SaleAndPurchaseRows_EmptyOptionalTextIsNull()
+    public void V7SaleAndPurchaseRows_EmptyOptionalTextIsNull()
     {
         byte* sale = Native.Record(276u);
         Native.Text(sale, 8, "MPP");

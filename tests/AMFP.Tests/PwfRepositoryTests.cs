@@ -5,7 +5,7 @@ using Sage.PL.PWF.Defs;
 using Sage.PL.SDrive.Defs;
 using Xunit;
 
-// J15-J19: PWF configuration, task and Sage Drive file records in Btrieve files.
+// PWF configuration, task and Sage Drive file records in Btrieve files.
 public unsafe class PwfRepositoryTests
 {
     private static readonly DateTime March31 = new DateTime(2024, 3, 31);
@@ -27,7 +27,7 @@ public unsafe class PwfRepositoryTests
     private static int[] Ids(CXBtbase* file) => BtrieveFile.Of(file).Records.Select(r => *(int*)r).ToArray();
 
     [Fact]
-    public void J15_ConfigRecordsRemovedByIdAndByCompany()
+    public void ConfigRecordsRemovedByIdAndByCompany()
     {
         CXBtbase* file = ConfigFile((1, 5), (2, 5), (3, 6), (4, 5));
         CBtbaseRepository* repository = Module1.CreatePwfConfigBtbaseRepository(file);
@@ -43,7 +43,7 @@ public unsafe class PwfRepositoryTests
     }
 
     [Fact]
-    public void J15_ConfigRecordConversion_ZeroDateIsMinDate()
+    public void ConfigRecordConversion_ZeroDateIsMinDate()
     {
         byte* record = Native.Record(20u);
         Module1.InitializePwfConfigRecord((SPwfConfig*)record);
@@ -84,7 +84,7 @@ public unsafe class PwfRepositoryTests
     }
 
     [Fact]
-    public void J16_TaskRecordsFoundBySessionAndByType()
+    public void TaskRecordsFoundBySessionAndByType()
     {
         CXBtbase* file = TaskFile();
         CBtbaseRepository* repository = Module1.CreatePwfTaskBtbaseRepository(file);
@@ -106,7 +106,7 @@ public unsafe class PwfRepositoryTests
     }
 
     [Fact]
-    public void J16_TaskRecordConversionAndStartedQuery()
+    public void TaskRecordConversionAndStartedQuery()
     {
         byte* record = TaskRecord(9, 5, 3, 100, 10, 2);
         Native.Text(record, 10, "Import");
@@ -140,7 +140,7 @@ public unsafe class PwfRepositoryTests
     }
 
     [Fact]
-    public void J17_FileRecordsReadByIdsAndNames_StatesUpdated_RecordRemoved()
+    public void FileRecordsReadByIdsAndNames_StatesUpdated_RecordRemoved()
     {
         CXBtbase* file = BtrieveFile.Open(132u);
         BtrieveFile.Of(file).Insert(FileRecord(1, 5, "a.pdf", 0));
@@ -161,7 +161,7 @@ public unsafe class PwfRepositoryTests
     }
 
     [Fact]
-    public void J17_FileRecordConversionReadsEveryField()
+    public void FileRecordConversionReadsEveryField()
     {
         byte* record = FileRecord(4, 5, "fv.pdf", 2);
         Native.Date(record, 8, March31);
@@ -200,7 +200,7 @@ public unsafe class PwfRepositoryTests
     }
 
     [Fact]
-    public void J17_FileQueriesFreeTheirListRoots()
+    public void FileQueriesFreeTheirListRoots()
     {
         byte* all = Native.Record(8u), byState = Native.Record(16u);
         Module1.CreateSdFileRecordsRoot((SdFileRecordsRoot*)(all + 4));
@@ -213,7 +213,7 @@ public unsafe class PwfRepositoryTests
     }
 
     [Fact]
-    public void J18_FilterKeepsOnlyFilesThatMeetEveryCondition()
+    public void FilterKeepsOnlyFilesThatMeetEveryCondition()
     {
         byte* record = FileRecord(1, 5, "fv.pdf", 2);
         *(int*)(record + 16) = 1;
@@ -255,7 +255,7 @@ public unsafe class PwfRepositoryTests
     }
 
     [Fact]
-    public void J19_StatusCodesZeroFourNinePass_OthersThrowWithTheCode()
+    public void StatusCodesZeroFourNinePass_OthersThrowWithTheCode()
     {
         foreach (int code in new[] { 0, 4, 9 })
         {

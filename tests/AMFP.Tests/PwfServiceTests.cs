@@ -5,7 +5,7 @@ using Sage.PL.PWF.Defs;
 using Sage.PL.SDrive.Defs;
 using Xunit;
 
-// J20-J23: PWF services, Sage Drive state and WinForms controls in MFC views.
+// PWF services, Sage Drive state and WinForms controls in MFC views.
 public unsafe class PwfServiceTests
 {
     private static int Notices(int offset) => *(int*)((byte*)Module1.GetPwfControlObject() + offset);
@@ -29,7 +29,7 @@ public unsafe class PwfServiceTests
     }
 
     [Fact]
-    public void J20_FileServiceCountsFilesReadyToImport_DummyInTestMode()
+    public void FileServiceCountsFilesReadyToImport_DummyInTestMode()
     {
         var pwf = new Pwf(Tasks(), new SessionParameters());
         pwf.FilesOnDrive.AddRange(new[] { "a.pdf", "b.pdf" });
@@ -45,7 +45,7 @@ public unsafe class PwfServiceTests
     }
 
     [Fact]
-    public void J20_NotifyPwfControlObjectReachesTheControlObjectWhenThereIsOne()
+    public void NotifyPwfControlObjectReachesTheControlObjectWhenThereIsOne()
     {
         Module1.NotifyPwfControlObject();
         Module1.CreatePwfControlObject();
@@ -56,7 +56,7 @@ public unsafe class PwfServiceTests
     }
 
     [Fact]
-    public void J21_ActiveAndFaultedTasksOfTheCurrentSession_TaskEventsReachTheControlObject()
+    public void ActiveAndFaultedTasksOfTheCurrentSession_TaskEventsReachTheControlObject()
     {
         Module1.CreatePwfControlObject();
         var session = new SessionParameters { CompanyId = 5, SessionId = 100 };
@@ -76,7 +76,7 @@ public unsafe class PwfServiceTests
     }
 
     [Fact]
-    public void J22_SageDriveStateFollowsTheSecurityService_ExtendedFunctionalityStaysOff()
+    public void SageDriveStateFollowsTheSecurityService_ExtendedFunctionalityStaysOff()
     {
         Module1.CreatePwfControlObject();
         var pwf = new Pwf(Tasks(), new SessionParameters { SageDriveExtendedFunctionality = true });
@@ -105,7 +105,7 @@ public unsafe class PwfServiceTests
     }
 
     [Fact]
-    public void J23_HostedControlIsSizedFocusedAndNotAutoScrolled()
+    public void HostedControlIsSizedFocusedAndNotAutoScrolled()
     {
         CMxWinFormsView* view = (CMxWinFormsView*)Module1.CreateMxWinFormsView();
         var panel = (Panel)Module1.CreateViewControl(view, typeof(Panel));
@@ -123,7 +123,7 @@ public unsafe class PwfServiceTests
     }
 
     [Fact]
-    public void J23_ConfigWindowAttachesWhenDetachingWithoutWindowOrWhenRegistered()
+    public void ConfigWindowAttachesWhenDetachingWithoutWindowOrWhenRegistered()
     {
         byte* config = Native.Record(168u);
         Module1.SetPwfConfigAttached((CPwfConfig*)config, 1);

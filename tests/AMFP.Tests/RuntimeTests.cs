@@ -9,13 +9,13 @@ using Sage.PL.InfrastructureLayer.BtLibBase;
 using Sage.PL.Symfonia.TaxPayerRegistrySynchronization.Enums;
 using Xunit;
 
-// J28-J34: white list, daily code, report tool, tracing, exit handlers, dictionaries, MFC helpers.
+// White list, daily code, report tool, tracing, exit handlers, dictionaries, MFC helpers.
 public unsafe class RuntimeTests
 {
     [Fact]
-    public void J28_WhiteListDatabaseLocationTablesAndSearchParameters()
+    public void WhiteListDatabaseLocationTablesAndSearchParameters()
     {
-        string folder = Path.Combine(Path.GetTempPath(), "AMFP-J28-" + Guid.NewGuid().ToString("N"));
+        string folder = Path.Combine(Path.GetTempPath(), "AMFP-whitelist-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(folder);
         byte* location = Native.Record(4u);
         Native.Text(location, 0, folder);
@@ -46,7 +46,7 @@ public unsafe class RuntimeTests
     }
 
     [Fact]
-    public void J28_BankAccountVerificationComesFromTheProgramSetting()
+    public void BankAccountVerificationComesFromTheProgramSetting()
     {
         var repository = new ContractorsSynchronizationSettingsRepository();
         Module1.bankAccountVerificationSetting = 2;
@@ -58,7 +58,7 @@ public unsafe class RuntimeTests
     }
 
     [Fact]
-    public void J29_DailyServiceCode()
+    public void DailyServiceCode()
     {
         string code = Module1.CalculateSuper("12345");
 
@@ -68,7 +68,7 @@ public unsafe class RuntimeTests
     }
 
     [Fact]
-    public void J30_ReportToolComObjectMadeOnce()
+    public void ReportToolComObjectMadeOnce()
     {
         CDxReportTool* tool = (CDxReportTool*)Module1.DxReportTool_CreateObject();
 
@@ -80,9 +80,9 @@ public unsafe class RuntimeTests
     }
 
     [Fact]
-    public void J31_TraceMessagesGoToTheNamedListenersFile_UnknownListenerChangesNothing()
+    public void TraceMessagesGoToTheNamedListenersFile_UnknownListenerChangesNothing()
     {
-        string path = Path.Combine(Path.GetTempPath(), "AMFP-J31-" + Guid.NewGuid().ToString("N") + ".log");
+        string path = Path.Combine(Path.GetTempPath(), "AMFP-trace-" + Guid.NewGuid().ToString("N") + ".log");
         string unknown = path + ".unknown";
         CTracer.Initialize("AMFP");
 
@@ -102,7 +102,7 @@ public unsafe class RuntimeTests
     }
 
     [Fact]
-    public void J32_ExitHandlerReleasesTheTracer()
+    public void ExitHandlerReleasesTheTracer()
     {
         CTracer.Initialize("AMFP");
         Module1.RegisterAtExit();
@@ -114,7 +114,7 @@ public unsafe class RuntimeTests
     }
 
     [Fact]
-    public void J33_DictionaryNames()
+    public void DictionaryNames()
     {
         var dictionaries = new CLR_DictionaryService.DictionaryRepository();
 
@@ -123,7 +123,7 @@ public unsafe class RuntimeTests
     }
 
     [Fact]
-    public void J34_HResultsGuidsAndDelegateProxies()
+    public void HResultsGuidsAndDelegateProxies()
     {
         Assert.Throws<OutOfMemoryException>(() => Module1.ThrowHResult(unchecked((int)0x8007000E)));
         Assert.Equal(unchecked((int)0x80004005), Assert.Throws<COMException>(() => Module1.ThrowHResult(unchecked((int)0x80004005))).ErrorCode);
