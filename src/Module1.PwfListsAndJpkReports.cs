@@ -8,7 +8,7 @@ using Sage.PL.JPK.ViewLayer.ViewModels;
 internal partial class Module1 {
     internal static unsafe int ejy(CPwfFileList* fileList, sbyte* pcszParams) {
         int result;
-        if (ecy((CMxWinFormsObj*)fileList, pcszParams) != 0) {
+        if (CMxWinFormsObj_Create((CMxWinFormsObj*)fileList, pcszParams) != 0) {
             result = 1;
         } else {
             result = 0;
@@ -16,8 +16,8 @@ internal partial class Module1 {
         return result;
     }
 
-    internal static unsafe CPwfFileList.delegate_proxy_type ekh(msclr.delegate_map.@internal.mf* delegateMap, CPwfFileList* pNativeTarget) {
-        msclr.delegate_map.@internal.mf* proxyRoot = (msclr.delegate_map.@internal.mf*)((nint)delegateMap + 4);
+    internal static unsafe CPwfFileList.delegate_proxy_type ekh(msclr.delegate_map.@internal.delegate_proxy_factory* delegateMap, CPwfFileList* pNativeTarget) {
+        msclr.delegate_map.@internal.delegate_proxy_factory* proxyRoot = (msclr.delegate_map.@internal.delegate_proxy_factory*)((nint)delegateMap + 4);
         if (GetFileListProxyTarget((FileListProxyRoot*)proxyRoot) == null) {
             SetFileListProxyRoot((FileListProxyRoot*)proxyRoot, new CPwfFileList.delegate_proxy_type(pNativeTarget));
         }
@@ -65,16 +65,16 @@ internal partial class Module1 {
     }
 
     internal static unsafe CRuntimeClass* GetPwfTaskListBaseClass() {
-        return eco();
+        return CMxWinFormsObj_RuntimeClass();
     }
 
     internal static unsafe AFX_MSGMAP* GetMessageMap(CPwfTaskList* taskList) {
-        return ekv();
+        return CPwfTaskList_GetThisMessageMap();
     }
 
     internal static unsafe int ekz(CPwfTaskList* taskList, sbyte* pcszParams) {
         int result;
-        if (ecy((CMxWinFormsObj*)taskList, pcszParams) != 0) {
+        if (CMxWinFormsObj_Create((CMxWinFormsObj*)taskList, pcszParams) != 0) {
             result = 1;
         } else {
             result = 0;
@@ -83,7 +83,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void UnlockSingleLock(PwfTaskLockHolder* lockObject) {
-        eyu((CSingleLock*)lockObject);
+        CSingleLock_Unlock((CSingleLock*)lockObject);
     }
 
     internal static unsafe CBtbaseRepository* CreatePwfTaskBtbaseRepository(CXBtbase* pBtbase) {
@@ -94,7 +94,7 @@ internal partial class Module1 {
             try {
                 if (memory != null) {
                     *(int*)((nint)memory + 4) = 0;
-                    repository = elg(memory, pBtbase);
+                    repository = PwfTaskBtbaseRepository_ctor(memory, pBtbase);
                 } else {
                     repository = null;
                 }
@@ -111,7 +111,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void eli(CPwtBtbaseRepository* repository) {
-        ezf((CBtbaseRepository*)repository);
+        CBtbaseRepository_DeletingDtor((CBtbaseRepository*)repository);
     }
 
     internal static unsafe Sage.PL.PWF.Defs.IPwfTaskRepository elk(PwfTaskBtbaseRepository* repository) {
@@ -195,7 +195,7 @@ internal partial class Module1 {
             bool dummyConstructed = false;
             try {
                 if (dummyMemory != null) {
-                    dummyService = fdm(dummyMemory);
+                    dummyService = PwfTaskDummyService_ctor(dummyMemory);
                 } else {
                     dummyService = null;
                 }
@@ -213,7 +213,7 @@ internal partial class Module1 {
             bool constructed = false;
             try {
                 if (memory != null) {
-                    service = eme(memory, baseService);
+                    service = PwfTaskService_ctor(memory, baseService);
                 } else {
                     service = null;
                 }
@@ -232,7 +232,7 @@ internal partial class Module1 {
     internal static unsafe void emj(object sender, Sage.PL.PWF.ApplicationLayer.TasksManagement.PwfTaskEventArgs args) {
         CPwfControlObj* controlObject = GetPwfControlObject();
         if (controlObject != null) {
-            fdn(controlObject);
+            CPwfControlObj_TasksChanged(controlObject);
         }
     }
 
@@ -305,7 +305,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void UnlockSingleLock(PwfFileLockHolder* lockObject) {
-        eyu((CSingleLock*)lockObject);
+        CSingleLock_Unlock((CSingleLock*)lockObject);
     }
 
     internal static unsafe CBtbaseRepository* CreatePwfFileBtbaseRepository(CXBtbase* pBtbase) {
@@ -316,7 +316,7 @@ internal partial class Module1 {
             try {
                 if (memory != null) {
                     *(int*)((nint)memory + 4) = 0;
-                    repository = emu(memory, pBtbase);
+                    repository = PwfFileBtbaseRepository_ctor(memory, pBtbase);
                 } else {
                     repository = null;
                 }
@@ -333,7 +333,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void emw(CPwfBtbaseRepository* repository) {
-        ezf((CBtbaseRepository*)repository);
+        CBtbaseRepository_DeletingDtor((CBtbaseRepository*)repository);
     }
 
     internal static unsafe Sage.PL.PWF.Defs.ISdFileRepository emy(PwfFileBtbaseRepository* repository) {
@@ -487,15 +487,15 @@ internal partial class Module1 {
     }
 
     internal static unsafe CRuntimeClass* GetTaxReportFileListBaseClass() {
-        return eco();
+        return CMxWinFormsObj_RuntimeClass();
     }
 
     internal static unsafe AFX_MSGMAP* GetMessageMap(CTaxReportFileList* fileList) {
-        return eoh();
+        return CTaxReportFileList_GetThisMessageMap();
     }
 
     internal static unsafe void DestroyTaxReportFileList(CTaxReportFileList* fileList) {
-        ecx((CMxWinFormsObj*)fileList);
+        CMxWinFormsObj_dtor((CMxWinFormsObj*)fileList);
     }
 
     internal static unsafe int eop(TaxDeclarationService* service) {
@@ -524,7 +524,7 @@ internal partial class Module1 {
         if ((object)GetJpkFileRepository((JpkFileRepositoryRoot*)repositoryRoot) != null) {
             return GetJpkFileRepository((JpkFileRepositoryRoot*)repositoryRoot);
         }
-        JpkFileRepository jpkFileRepository = new JpkFileRepository((IJpkSettingsService)GetJpkSettingsService((JpkSettingsServiceRoot*)((nint)service + 4)), epe(service));
+        JpkFileRepository jpkFileRepository = new JpkFileRepository((IJpkSettingsService)GetJpkSettingsService((JpkSettingsServiceRoot*)((nint)service + 4)), JpkReportService_GetClientContext(service));
         SetJpkFileRepositoryRoot((JpkFileRepositoryRoot*)repositoryRoot, jpkFileRepository);
         return GetJpkFileRepository((JpkFileRepositoryRoot*)repositoryRoot);
     }

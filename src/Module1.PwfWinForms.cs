@@ -18,7 +18,7 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* GetMessageMap(CMxWinFormsView* this_)
     {
-        return ebu();
+        return CMxWinFormsView_GetThisMessageMap();
     }
 
     internal static unsafe CObject* CreateMxWinFormsView()
@@ -35,7 +35,7 @@ internal partial class Module1
                 InitializeWnd((CWnd*)((nint)ptr + 128L), 0u);
                 *(int*)((nint)ptr + 248L) = 0;
                 *(int*)((nint)ptr + 256L) = 0;
-                result = eca(ptr);
+                result = CMxWinFormsView_ctor(ptr);
             }
             else
             {
@@ -44,7 +44,7 @@ internal partial class Module1
         }
         catch
         {
-            ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&dcx), (void*)ptr);
+            ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&CMxWinFormsView_DeletingDtor), (void*)ptr);
             throw;
         }
         return (CObject*)result;
@@ -68,19 +68,19 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* GetMxWinFormsViewBaseClass()
     {
-        return fbf();
+        return CWinFormsView_RuntimeClass();
     }
 
     internal static unsafe void OnMxWinFormsViewSize(CMxWinFormsView* this_, uint nType, int cx, int cy)
     {
-        fbk((Microsoft.VisualC.MFC.CWinFormsView*)this_, nType, cx, cy);
+        CWinFormsView_OnSize((Microsoft.VisualC.MFC.CWinFormsView*)this_, nType, cx, cy);
         ScrollableControl scrollableControl;
         Microsoft.VisualC.MFC.CWinFormsControlSite* site = (Microsoft.VisualC.MFC.CWinFormsControlSite*)(*(int*)((nint)this_ + 236L));
         bool flag = site != null;
         Control control;
         if (flag)
         {
-            control = des(site);
+            control = getControl(site);
         }
         else
         {
@@ -100,7 +100,7 @@ internal partial class Module1
 
     internal static unsafe void OnMxWinFormsViewActivate(CMxWinFormsView* this_, int bActivate, CView* pActivateView, CView* pDeactiveView)
     {
-        fbh((Microsoft.VisualC.MFC.CWinFormsView*)this_, bActivate, pActivateView, pDeactiveView);
+        CView_OnActivateView((Microsoft.VisualC.MFC.CWinFormsView*)this_, bActivate, pActivateView, pDeactiveView);
         bool flag = bActivate != 0;
         if (flag)
         {
@@ -108,7 +108,7 @@ internal partial class Module1
             Control control;
             if (site != null)
             {
-                control = des(site);
+                control = getControl(site);
             }
             else
             {
@@ -124,17 +124,17 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* GetMxWinFormsObjBaseClass()
     {
-        return fau();
+        return CViewControlObj_RuntimeClass();
     }
 
     internal static unsafe AFX_MSGMAP* GetMessageMap(CMxWinFormsObj* this_)
     {
-        return ecs();
+        return CMxWinFormsObj_GetThisMessageMap();
     }
 
     internal static unsafe void DestroyViewControlObj(CViewControlObj* this_)
     {
-        fbe((CCObjIdle*)this_);
+        CCObjIdle_dtor((CCObjIdle*)this_);
     }
 
     internal static unsafe void SetAttached(CMxWinFormsObj* this_, int bAttached)
@@ -144,14 +144,14 @@ internal partial class Module1
 
     internal static unsafe void OnMxWinFormsViewFieldInitialUpdate(CMxWinFormsViewField* this_)
     {
-        ecf((CMxWinFormsView*)this_);
+        CWinFormsView_OnInitialUpdate((CMxWinFormsView*)this_);
         ScrollableControl scrollableControl;
         Microsoft.VisualC.MFC.CWinFormsControlSite* site = (Microsoft.VisualC.MFC.CWinFormsControlSite*)(*(int*)((nint)this_ + 236L));
         bool flag = site != null;
         Control control;
         if (flag)
         {
-            control = des(site);
+            control = getControl(site);
         }
         else
         {
@@ -186,12 +186,12 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* GetDxReportPreviewBaseClass()
     {
-        return eco();
+        return CMxWinFormsObj_RuntimeClass();
     }
 
     internal static unsafe AFX_MSGMAP* GetMessageMap(CDxReportPreview* this_)
     {
-        return edt();
+        return CDxReportPreview_GetThisMessageMap();
     }
 
     [SecuritySafeCritical]
@@ -230,22 +230,22 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* GetPwfConfigBaseClass()
     {
-        return eco();
+        return CMxWinFormsObj_RuntimeClass();
     }
 
     internal static unsafe AFX_MSGMAP* GetMessageMap(CPwfConfig* this_)
     {
-        return eel();
+        return CPwfConfig_GetThisMessageMap();
     }
 
     internal static unsafe void DestroyPwfConfig(CPwfConfig* this_)
     {
-        ecx((CMxWinFormsObj*)this_);
+        CMxWinFormsObj_dtor((CMxWinFormsObj*)this_);
     }
 
     internal static unsafe void SetPwfConfigAttached(CPwfConfig* this_, int bAttached)
     {
-        bool flag = bAttached == 0 || *(int*)((nint)this_ + 160L) == 0 || fby(fbx(), (CViewControlObj*)this_) != 0;
+        bool flag = bAttached == 0 || *(int*)((nint)this_ + 160L) == 0 || IsIdleObjectRegistered(IdleObjectRegistry(), (CViewControlObj*)this_) != 0;
         if (flag)
         {
             SetAttached((CMxWinFormsObj*)this_, bAttached);
@@ -286,7 +286,7 @@ internal partial class Module1
                 if (flag)
                 {
                     *(int*)((nint)ptr + 4L) = 0;
-                    ptr2 = eeu(ptr, pBtbase);
+                    ptr2 = PwfConfigBtbaseRepository_ctor(ptr, pBtbase);
                 }
                 else
                 {
@@ -309,7 +309,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyPwcBtbaseRepository(CPwcBtbaseRepository* this_)
     {
-        ezf((CBtbaseRepository*)this_);
+        CBtbaseRepository_DeletingDtor((CBtbaseRepository*)this_);
     }
 
     internal static unsafe IPwfConfigRepository GetConfigRepository(PwfConfigBtbaseRepository* this_)
@@ -375,7 +375,7 @@ internal partial class Module1
                 if (flag2)
                 {
                     *(int*)((nint)ptr + 4L) = 0;
-                    ptr2 = fcf(ptr);
+                    ptr2 = PwfFileDummyService_ctor(ptr);
                 }
                 else
                 {
@@ -399,7 +399,7 @@ internal partial class Module1
                     bool flag3 = ptr3 != null;
                     if (flag3)
                     {
-                        result = (IPwfFileService*)efk(ptr3, baseService);
+                        result = (IPwfFileService*)PwfFileService_ctor(ptr3, baseService);
                     }
                     else
                     {
@@ -449,7 +449,7 @@ internal partial class Module1
         bool flag = pwfControlObject != null;
         if (flag)
         {
-            fcj(pwfControlObject);
+            CPwfControlObj_FilesChanged(pwfControlObject);
         }
     }
 
@@ -589,7 +589,7 @@ internal partial class Module1
         sdFileRecord.CompanyId = *(int*)((nint)source + 80L);
         sdFileRecord.DocumentId = *(int*)((nint)source + 76L);
         sdFileRecord.DocumentType = (short)(*(ushort*)((nint)source + 74L));
-        sdFileRecord.DocumentGuid = egs(*(_GUID*)((nint)source + 58L));
+        sdFileRecord.DocumentGuid = ToGuid(*(_GUID*)((nint)source + 58L));
         sdFileRecord.Version = (short)(*(ushort*)((nint)source + 28L));
         sdFileRecord.AcceptedVersion = (short)(*(ushort*)((nint)source + 30L));
         sdFileRecord.RealName = new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)source + 84L)));
@@ -628,7 +628,7 @@ internal partial class Module1
             SessionId = *(int*)((nint)source + 38L),
             UserName = new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)source + 42L))),
             SdFileId = *(int*)((nint)source + 46L),
-            GuidId = egs(*(_GUID*)((nint)source + 52L)),
+            GuidId = ToGuid(*(_GUID*)((nint)source + 52L)),
             TypeTask = (short)(*(ushort*)((nint)source + 50L)),
             TaskCode = new string((char*)CSimpleStringT_GetString((ATL.CSimpleStringT*)((nint)source + 68L)))
         };
@@ -653,7 +653,7 @@ internal partial class Module1
 
     internal static unsafe void OnSdConnectionStateChanged(StateSdConnection state)
     {
-        fcp(GetPwfControlObject());
+        CPwfControlObj_ConnectionStateChanged(GetPwfControlObject());
     }
 
     internal static unsafe int IsSdConfigured(PwfService* this_)
@@ -811,7 +811,7 @@ internal partial class Module1
 
     internal static unsafe void MoveDocumentVector(std.mc* this_, std.mc* _Right)
     {
-        ewo((std._Container_base0*)this_, (std._Container_base0*)_Right);
+        SwapContainerBase((std._Container_base0*)this_, (std._Container_base0*)_Right);
         *(int*)this_ = *(int*)_Right;
         *(int*)((nint)this_ + 4L) = *(int*)((nint)_Right + 4L);
         *(int*)((nint)this_ + 8L) = *(int*)((nint)_Right + 8L);
@@ -910,7 +910,7 @@ internal partial class Module1
         }
         if (failed)
         {
-            euw();
+            ThrowBadAlloc();
             return null;
         }
         return (std.mm*)ptr;
@@ -925,11 +925,11 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* GetPwfFileListBaseClass()
     {
-        return eco();
+        return CMxWinFormsObj_RuntimeClass();
     }
 
     internal static unsafe AFX_MSGMAP* GetMessageMap(CPwfFileList* this_)
     {
-        return eju();
+        return CPwfFileList_GetThisMessageMap();
     }
 }

@@ -87,7 +87,7 @@ internal unsafe class BtrieveFile
 internal unsafe partial class Module1
 {
     // CBtbaseRepository's deleting destructor: +8 the root of the managed repository.
-    internal static void ezf(CBtbaseRepository* repository)
+    internal static void CBtbaseRepository_DeletingDtor(CBtbaseRepository* repository)
     {
         if (repository == null)
             return;
@@ -98,8 +98,8 @@ internal unsafe partial class Module1
     }
 
     // BTSTRUCT: +0 the data buffer, +4 + 4 * keyno the key buffers. CBtbase: +0 its BTBASE array.
-    internal static DATA* eyw(BTSTRUCT* bt, int keyno) => (DATA*)*(int*)((byte*)bt + 4 + 4 * keyno);
-    internal static DATA* eyx(BTSTRUCT* bt) => (DATA*)*(int*)bt;
-    internal static int eyq(BTBASE* b, int keyno) => *(int*)eyw((BTSTRUCT*)((byte*)b + 136), keyno);
-    internal static BTBASE* duj(CBtbase* btbase, int index) => ((BTBASE**)*(int*)btbase)[index];
+    internal static DATA* BTSTRUCT_KeyBuffer(BTSTRUCT* bt, int keyno) => (DATA*)*(int*)((byte*)bt + 4 + 4 * keyno);
+    internal static DATA* BTSTRUCT_DataBuffer(BTSTRUCT* bt) => (DATA*)*(int*)bt;
+    internal static int BTBASE_KeyToInt(BTBASE* b, int keyno) => *(int*)BTSTRUCT_KeyBuffer((BTSTRUCT*)((byte*)b + 136), keyno);
+    internal static BTBASE* CBtbase_GetAt(CBtbase* btbase, int index) => ((BTBASE**)*(int*)btbase)[index];
 }

@@ -84,8 +84,6 @@ internal unsafe partial class Module1
     }
 
     // std::_Xbad_alloc
-    internal static void euw() => throw new OutOfMemoryException();
-
     internal static void ThrowBadAlloc() => throw new OutOfMemoryException();
 
     internal static void ___CxxCallUnwindDelDtor(delegate*<void*, void> dtor, void* p) => dtor(p);

@@ -111,7 +111,7 @@ internal unsafe partial class Module1
     }
 
     // JpkBtbaseRepository::JpkBtbaseRepository: +4 the file, +8 the report repository root.
-    internal static JpkBtbaseRepository* dvf(JpkBtbaseRepository* repository, CXBtbase* btbase)
+    internal static JpkBtbaseRepository* JpkBtbaseRepository_ctor(JpkBtbaseRepository* repository, CXBtbase* btbase)
     {
         *(int*)((byte*)repository + 4) = (int)btbase;
         CreateReportRepositoryRoot((ReportRepositoryRoot*)((byte*)repository + 8));
@@ -131,5 +131,5 @@ internal unsafe partial class Module1
         return service;
     }
 
-    internal static ClientContext epe(JpkReportService* service) => GetClientContext((ClientContextRoot*)((byte*)service + 8));
+    internal static ClientContext JpkReportService_GetClientContext(JpkReportService* service) => GetClientContext((ClientContextRoot*)((byte*)service + 8));
 }

@@ -52,7 +52,6 @@ namespace Microsoft.VisualC.MFC
 namespace msclr.delegate_map.@internal
 {
     internal struct delegate_proxy_factory { }
-    internal struct mf { }
 }
 
 internal unsafe partial class Module1
@@ -80,24 +79,21 @@ internal unsafe partial class Module1
     internal static void AfxThrowOleException(int hr) => throw new COMException(null, hr);
     internal static void AfxThrowInvalidArgException() => throw new ArgumentException();
     internal static void AfxTryCleanup() { }
-    internal static int eyu(CSingleLock* singleLock) => 1;
+    internal static int CSingleLock_Unlock(CSingleLock* singleLock) => 1;
 
-    internal static CRuntimeClass* eco() => (CRuntimeClass*)StaticBlock();
-    internal static CRuntimeClass* fbf() => (CRuntimeClass*)StaticBlock();
-    internal static CRuntimeClass* fau() => (CRuntimeClass*)StaticBlock();
+    internal static CRuntimeClass* CMxWinFormsObj_RuntimeClass() => (CRuntimeClass*)StaticBlock();
+    internal static CRuntimeClass* CWinFormsView_RuntimeClass() => (CRuntimeClass*)StaticBlock();
+    internal static CRuntimeClass* CViewControlObj_RuntimeClass() => (CRuntimeClass*)StaticBlock();
     internal static CRuntimeClass* ChartListViewObj_RuntimeClass() => (CRuntimeClass*)StaticBlock();
     internal static CRuntimeClass* DxReportTool_RuntimeClass() => (CRuntimeClass*)StaticBlock();
-    internal static AFX_MSGMAP* ebu() => (AFX_MSGMAP*)StaticBlock();
-    internal static AFX_MSGMAP* ecs() => (AFX_MSGMAP*)StaticBlock();
-    internal static AFX_MSGMAP* edt() => (AFX_MSGMAP*)StaticBlock();
-    internal static AFX_MSGMAP* eel() => (AFX_MSGMAP*)StaticBlock();
-    internal static AFX_MSGMAP* eju() => (AFX_MSGMAP*)StaticBlock();
-    internal static AFX_MSGMAP* ekv() => (AFX_MSGMAP*)StaticBlock();
-    internal static AFX_MSGMAP* eoh() => (AFX_MSGMAP*)StaticBlock();
+    internal static AFX_MSGMAP* CMxWinFormsView_GetThisMessageMap() => (AFX_MSGMAP*)StaticBlock();
+    internal static AFX_MSGMAP* CMxWinFormsObj_GetThisMessageMap() => (AFX_MSGMAP*)StaticBlock();
+    internal static AFX_MSGMAP* CDxReportPreview_GetThisMessageMap() => (AFX_MSGMAP*)StaticBlock();
+    internal static AFX_MSGMAP* CPwfConfig_GetThisMessageMap() => (AFX_MSGMAP*)StaticBlock();
+    internal static AFX_MSGMAP* CPwfFileList_GetThisMessageMap() => (AFX_MSGMAP*)StaticBlock();
+    internal static AFX_MSGMAP* CPwfTaskList_GetThisMessageMap() => (AFX_MSGMAP*)StaticBlock();
+    internal static AFX_MSGMAP* CTaxReportFileList_GetThisMessageMap() => (AFX_MSGMAP*)StaticBlock();
     internal static AFX_MSGMAP* ChartListViewObj_GetThisMessageMap() => (AFX_MSGMAP*)StaticBlock();
-
-    // CWinFormsControlSite::GetControl
-    internal static Control des(Microsoft.VisualC.MFC.CWinFormsControlSite* site) => getControl(site);
 
     // CWinFormsView::CreateManagedControl as the native half does it: the control of the view's type, in the view's
     // window, held by a site stored at view +236; the type's handle at +240.
@@ -116,10 +112,10 @@ internal unsafe partial class Module1
     }
 
     // CMxWinFormsView::CMxWinFormsView
-    internal static CMxWinFormsView* eca(CMxWinFormsView* view) => view;
+    internal static CMxWinFormsView* CMxWinFormsView_ctor(CMxWinFormsView* view) => view;
 
     // CMxWinFormsView's deleting destructor
-    internal static void dcx(void* view)
+    internal static void CMxWinFormsView_DeletingDtor(void* view)
     {
         byte* site = (byte*)*(int*)((byte*)view + 236);
         if (site != null)
@@ -132,25 +128,25 @@ internal unsafe partial class Module1
     }
 
     // CWinFormsView::OnInitialUpdate
-    internal static void ecf(CMxWinFormsView* view) { }
+    internal static void CWinFormsView_OnInitialUpdate(CMxWinFormsView* view) { }
 
     // CWinFormsView::OnSize: the hosted control fills the view.
-    internal static void fbk(Microsoft.VisualC.MFC.CWinFormsView* view, uint nType, int cx, int cy)
+    internal static void CWinFormsView_OnSize(Microsoft.VisualC.MFC.CWinFormsView* view, uint nType, int cx, int cy)
     {
         Microsoft.VisualC.MFC.CWinFormsControlSite* site = (Microsoft.VisualC.MFC.CWinFormsControlSite*)*(int*)((byte*)view + 236);
         if (site != null)
-            des(site).Size = new System.Drawing.Size(cx, cy);
+            getControl(site).Size = new System.Drawing.Size(cx, cy);
     }
 
     // CView::OnActivateView
-    internal static void fbh(Microsoft.VisualC.MFC.CWinFormsView* view, int bActivate, CView* pActivateView, CView* pDeactiveView) { }
+    internal static void CView_OnActivateView(Microsoft.VisualC.MFC.CWinFormsView* view, int bActivate, CView* pActivateView, CView* pDeactiveView) { }
 
     // CMxWinFormsObj::~CMxWinFormsObj, CCObjIdle::~CCObjIdle
-    internal static void ecx(CMxWinFormsObj* obj) { }
-    internal static void fbe(CCObjIdle* obj) { }
+    internal static void CMxWinFormsObj_dtor(CMxWinFormsObj* obj) { }
+    internal static void CCObjIdle_dtor(CCObjIdle* obj) { }
 
     // CMxWinFormsObj::Create: the object's window at +160; 1 on success.
-    internal static int ecy(CMxWinFormsObj* obj, sbyte* pcszParams)
+    internal static int CMxWinFormsObj_Create(CMxWinFormsObj* obj, sbyte* pcszParams)
     {
         CWnd* wnd = (CWnd*)@new(116u);
         InitializeWnd(wnd, 0u);
@@ -158,13 +154,13 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    // The idle-object registry: fby is non-zero when the object is registered.
-    internal static void* fbx() => StaticBlock();
-    internal static int fby(void* registry, CViewControlObj* obj) => idleObjects.Contains((IntPtr)obj) ? 1 : 0;
+    // The idle-object registry: IsIdleObjectRegistered is non-zero when the object is registered.
+    internal static void* IdleObjectRegistry() => StaticBlock();
+    internal static int IsIdleObjectRegistered(void* registry, CViewControlObj* obj) => idleObjects.Contains((IntPtr)obj) ? 1 : 0;
     internal static void RegisterIdleObject(CViewControlObj* obj) => idleObjects.Add((IntPtr)obj);
 
     // CEdit::SetSel
-    internal static void fag(CWnd* edit) { }
+    internal static void CEdit_SetSel(CWnd* edit) { }
 
     internal static int PostMessageA(int hwnd, uint msg, uint wParam, int lParam)
     {

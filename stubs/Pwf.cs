@@ -252,14 +252,14 @@ internal unsafe partial class Module1
         return value == DateTime.MinValue ? PwfConversionSettings.MinDate : value;
     }
 
-    internal static Guid egs(_GUID guid)
+    internal static Guid ToGuid(_GUID guid)
     {
         byte[] bytes = new byte[16];
         Marshal.Copy((IntPtr)(&guid), bytes, 0, 16);
         return new Guid(bytes);
     }
 
-    internal static PwfConfigBtbaseRepository* eeu(PwfConfigBtbaseRepository* repository, CXBtbase* btbase)
+    internal static PwfConfigBtbaseRepository* PwfConfigBtbaseRepository_ctor(PwfConfigBtbaseRepository* repository, CXBtbase* btbase)
     {
         *(int*)((byte*)repository + 4) = (int)btbase;
         AllocConfigRepositoryHandle((ConfigRepositoryHandle*)((byte*)repository + 8));
@@ -267,7 +267,7 @@ internal unsafe partial class Module1
         return repository;
     }
 
-    internal static PwfTaskBtbaseRepository* elg(PwfTaskBtbaseRepository* repository, CXBtbase* btbase)
+    internal static PwfTaskBtbaseRepository* PwfTaskBtbaseRepository_ctor(PwfTaskBtbaseRepository* repository, CXBtbase* btbase)
     {
         *(int*)((byte*)repository + 4) = (int)btbase;
         CreateTaskRepositoryRoot((TaskRepositoryRoot*)((byte*)repository + 8));
@@ -275,7 +275,7 @@ internal unsafe partial class Module1
         return repository;
     }
 
-    internal static PwfFileBtbaseRepository* emu(PwfFileBtbaseRepository* repository, CXBtbase* btbase)
+    internal static PwfFileBtbaseRepository* PwfFileBtbaseRepository_ctor(PwfFileBtbaseRepository* repository, CXBtbase* btbase)
     {
         *(int*)((byte*)repository + 4) = (int)btbase;
         CreateSdFileRepositoryRoot((SdFileRepositoryRoot*)((byte*)repository + 8));
@@ -294,16 +294,16 @@ internal unsafe partial class Module1
         return service;
     }
 
-    internal static PwfFileService* efk(PwfFileService* service, IPwfService* baseService)
+    internal static PwfFileService* PwfFileService_ctor(PwfFileService* service, IPwfService* baseService)
     {
         AllocDocumentServiceHandle((DocumentServiceHandle*)((byte*)service + 4));
         AssignDocumentServiceHandle((DocumentServiceHandle*)((byte*)service + 4), new DocumentService(GetPwf((PwfService*)baseService)));
         return service;
     }
 
-    internal static PwfFileDummyService* fcf(PwfFileDummyService* service) => service;
+    internal static PwfFileDummyService* PwfFileDummyService_ctor(PwfFileDummyService* service) => service;
 
-    internal static PwfTaskService* eme(PwfTaskService* service, IPwfService* baseService)
+    internal static PwfTaskService* PwfTaskService_ctor(PwfTaskService* service, IPwfService* baseService)
     {
         Pwf pwf = GetPwf((PwfService*)baseService);
         TasksManager manager = new TasksManager(pwf.TaskRepository, pwf.SessionParameters);
@@ -313,16 +313,16 @@ internal unsafe partial class Module1
         return service;
     }
 
-    internal static PwfTaskDummyService* fdm(PwfTaskDummyService* service) => service;
+    internal static PwfTaskDummyService* PwfTaskDummyService_ctor(PwfTaskDummyService* service) => service;
 
     // The PWF control object: +0 files changed, +4 connection state changed, +8 tasks changed notices.
     internal static CPwfControlObj* CreatePwfControlObject() => pwfControlObject = (CPwfControlObj*)@new(12u);
     internal static CPwfControlObj* GetPwfControlObject() => pwfControlObject;
-    internal static void fcj(CPwfControlObj* obj) => (*(int*)obj)++;
-    internal static void fcp(CPwfControlObj* obj)
+    internal static void CPwfControlObj_FilesChanged(CPwfControlObj* obj) => (*(int*)obj)++;
+    internal static void CPwfControlObj_ConnectionStateChanged(CPwfControlObj* obj)
     {
         if (obj != null)
             (*(int*)((byte*)obj + 4))++;
     }
-    internal static void fdn(CPwfControlObj* obj) => (*(int*)((byte*)obj + 8))++;
+    internal static void CPwfControlObj_TasksChanged(CPwfControlObj* obj) => (*(int*)((byte*)obj + 8))++;
 }

@@ -29,7 +29,6 @@ namespace std
     internal struct ValueNodeAlloc { }
     internal struct ValueNodeList { }
     internal struct _Container_base0 { }
-    internal struct aj { }
     internal struct ar { }
     internal struct at { }
     internal struct er { }
@@ -86,7 +85,6 @@ internal unsafe partial class Module1
 
     // _Container_base0: nothing to orphan or swap.
     internal static void ezg(std._Container_base0* container) { }
-    internal static void ewo(std._Container_base0* container, std._Container_base0* right) { }
     internal static void SwapContainerBase(std._Container_base0* container, std._Container_base0* right) { }
 
     // vector<CString>::_Reserve: room for count more 4-byte CStrings (+0 first, +4 last, +8 end).
@@ -111,7 +109,7 @@ internal unsafe partial class Module1
     internal static void ehw(SDocumentFromPwf* document) => CStringT_dtor((ATL.CStringT*)((byte*)document + 4));
 
     // basic_string<char>::_Tidy: +0 buffer or its pointer, +16 size, +20 capacity.
-    internal static void del(std.aj* s, bool built, uint newSize)
+    internal static void AnsiString_Tidy(std.AnsiString* s, bool built, uint newSize)
     {
         if (built && *(uint*)((byte*)s + 20) >= 16u)
             delete((void*)*(int*)s);
@@ -119,8 +117,6 @@ internal unsafe partial class Module1
         *(uint*)((byte*)s + 16) = 0u;
         *(byte*)s = 0;
     }
-
-    internal static void AnsiString_Tidy(std.AnsiString* s, bool built, uint newSize) => del((std.aj*)s, built, newSize);
 
     // deque: +0 map, +4 map size, +8 offset, +12 size. dvn drops the elements, exp frees the blocks and the map.
     internal static void dvn(std.fh* deque)

@@ -135,10 +135,10 @@ public unsafe class RuntimeTests
         Module1.new_ppBinding_CS((DelegateProxyRoot*)(factory + 4));
         Module1.CreateFileListProxyRoot((FileListProxyRoot*)(map + 4));
         var proxy = Module1.GetBoundDelegate((msclr.delegate_map.@internal.delegate_proxy_factory*)factory, view);
-        var fileListProxy = Module1.ekh((msclr.delegate_map.@internal.mf*)map, (CPwfFileList*)view);
+        var fileListProxy = Module1.ekh((msclr.delegate_map.@internal.delegate_proxy_factory*)map, (CPwfFileList*)view);
 
         Assert.True(proxy.target == view);
         Assert.Same(proxy, Module1.GetBoundDelegate((msclr.delegate_map.@internal.delegate_proxy_factory*)factory, null));
-        Assert.Same(fileListProxy, Module1.ekh((msclr.delegate_map.@internal.mf*)map, null));
+        Assert.Same(fileListProxy, Module1.ekh((msclr.delegate_map.@internal.delegate_proxy_factory*)map, null));
     }
 }

@@ -169,27 +169,27 @@ internal partial class Module1
 
 	internal static unsafe DATA* BtKeyToData(BTBASE* b, int keyno)
 	{
-		return eyw((BTSTRUCT*)((byte*)b + 136), keyno);
+		return BTSTRUCT_KeyBuffer((BTSTRUCT*)((byte*)b + 136), keyno);
 	}
 
 	internal static unsafe DATA* BtMapToData(BTBASE* b)
 	{
-		return eyx((BTSTRUCT*)((byte*)b + 136));
+		return BTSTRUCT_DataBuffer((BTSTRUCT*)((byte*)b + 136));
 	}
 
 	internal static unsafe int BtKeyNineToInt(BTBASE* b)
 	{
-		return eyq(b, 9);
+		return BTBASE_KeyToInt(b, 9);
 	}
 
 	internal static unsafe int BtKeySixToInt(BTBASE* b)
 	{
-		return eyq(b, 6);
+		return BTBASE_KeyToInt(b, 6);
 	}
 
 	internal static unsafe BTBASE* LastBtBase(CBtbase* btbase)
 	{
-		return duj(btbase, *(int*)((byte*)btbase + 204));
+		return CBtbase_GetAt(btbase, *(int*)((byte*)btbase + 204));
 	}
 
 	internal static unsafe void TidyMergeWindowDeque(std.fh* deque)
@@ -201,7 +201,7 @@ internal partial class Module1
 
 	internal static unsafe void UnlockSingleLock(JpkLockHolder* lockHolder)
 	{
-		eyu((CSingleLock*)lockHolder);
+		CSingleLock_Unlock((CSingleLock*)lockHolder);
 	}
 
 	internal static unsafe CBtbaseRepository* CreateJpkBtbaseRepository(CXBtbase* pBtbase)
@@ -216,7 +216,7 @@ internal partial class Module1
 				if (pRepo != null)
 				{
 					*(int*)((byte*)pRepo + 4) = 0;
-					pret = dvf(pRepo, pBtbase);
+					pret = JpkBtbaseRepository_ctor(pRepo, pBtbase);
 				}
 				else
 				{
@@ -241,7 +241,7 @@ internal partial class Module1
 
 	internal static unsafe void DestroyJpkBtbaseRepository(CJpkBtbaseRepository* repository)
 	{
-		ezf((CBtbaseRepository*)repository);
+		CBtbaseRepository_DeletingDtor((CBtbaseRepository*)repository);
 	}
 
 	internal static unsafe void DestroyJpkAll(QJpkAll* query)
@@ -323,7 +323,7 @@ internal partial class Module1
 		return (System.Collections.Generic.IList<Sage.PL.JPK.ApplicationLayer.Domain.JpkReportRecord>)h.Target;
 	}
 
-	internal static unsafe void MoveString(std.aj* target, std.aj* _Right)
+	internal static unsafe void MoveString(std.AnsiString* target, std.AnsiString* _Right)
 	{
 		if ((uint)(*(int*)((byte*)_Right + 20)) < 16u)
 		{
@@ -356,7 +356,7 @@ internal partial class Module1
 		}
 		*(int*)((byte*)target + 16) = *(int*)((byte*)_Right + 16);
 		*(int*)((byte*)target + 20) = *(int*)((byte*)_Right + 20);
-		del(_Right, false, 0u);
+		AnsiString_Tidy(_Right, false, 0u);
 	}
 
 	internal static unsafe void ResetFileBuffer(std.fk* stream)
@@ -728,7 +728,7 @@ internal partial class Module1
 				__pvReturn = @new(_Count * 24u);
 			if (__pvReturn == null)
 			{
-				euw();
+				ThrowBadAlloc();
 				return null;
 			}
 		}
@@ -744,7 +744,7 @@ internal partial class Module1
 				__pvReturn = @new(_Count * 20u);
 			if (__pvReturn == null)
 			{
-				euw();
+				ThrowBadAlloc();
 				return null;
 			}
 		}
@@ -799,6 +799,6 @@ internal partial class Module1
 
 	internal static unsafe void EditSetSelection(Microsoft.VisualC.MFC.ak* edit)
 	{
-		fag((CWnd*)edit);
+		CEdit_SetSel((CWnd*)edit);
 	}
 }
