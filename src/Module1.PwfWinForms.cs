@@ -494,7 +494,7 @@ internal partial class Module1
         return (DocumentService)handle.Target;
     }
 
-    internal static unsafe void PushBackString(std.kr* this_, ATL.CStringT* _Val)
+    internal static unsafe void PushBackString(std.CStringVector* this_, ATL.CStringT* _Val)
     {
         uint last = (uint)(*(int*)((nint)this_ + 4L));
         bool flag = (nuint)(nint)_Val < last && (uint)(*(int*)this_) <= (nuint)(nint)_Val;
@@ -504,7 +504,7 @@ internal partial class Module1
             bool flag2 = (int)last == *(int*)((nint)this_ + 8L);
             if (flag2)
             {
-                egi(this_, 1u);
+                CStringVector_Reserve(this_, 1u);
             }
             ATL.CStringT* ptr = (ATL.CStringT*)(num * 4 + *(int*)this_);
             ATL.CStringT* ptr2 = (ATL.CStringT*)(*(int*)((nint)this_ + 4L));
@@ -529,7 +529,7 @@ internal partial class Module1
             bool flag4 = (int)last == *(int*)((nint)this_ + 8L);
             if (flag4)
             {
-                egi(this_, 1u);
+                CStringVector_Reserve(this_, 1u);
             }
             ATL.CStringT* ptr4 = (ATL.CStringT*)(*(int*)((nint)this_ + 4L));
             ATL.CStringT* ptr5 = ptr4;
@@ -825,7 +825,7 @@ internal partial class Module1
         bool flag = *(int*)this_ != 0;
         if (flag)
         {
-            ezg((std._Container_base0*)this_);
+            OrphanAll((std._Container_base0*)this_);
             DestroyDocumentRange(this_, (SDocumentFromPwf*)(*(int*)this_), (SDocumentFromPwf*)(*(int*)((nint)this_ + 4L)));
             delete((void*)(*(int*)this_));
             *(int*)this_ = 0;
@@ -844,7 +844,7 @@ internal partial class Module1
     {
         *(int*)this_ = 0;
         *(int*)((nint)this_ + 4L) = 0;
-        *(int*)this_ = (int)eja((std.ma*)this_);
+        *(int*)this_ = (int)BuyHeadNode((std.ma*)this_);
         return this_;
     }
 
@@ -857,7 +857,7 @@ internal partial class Module1
     {
         for (SDocumentFromPwf* ptr = _First; ptr != _Last; ptr = (SDocumentFromPwf*)((nint)ptr + 20L))
         {
-            ehw(ptr);
+            SDocumentFromPwf_dtor(ptr);
         }
     }
 

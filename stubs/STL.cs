@@ -3,11 +3,16 @@
 namespace std
 {
     internal struct AnsiString { }
+    internal struct CStringVector { }
+    internal struct Deque { }
+    internal struct DequeVal { }
     internal struct EntryConstIterator { }
     internal struct EntryListBase { }
     internal struct EntryListIterator { }
     internal struct EntryListVal { }
     internal struct EntryNode { }
+    internal struct Exception { }
+    internal struct FileBuffer { }
     internal struct ListNode { }
     internal struct NodeAllocator { }
     internal struct NodeList { }
@@ -17,6 +22,7 @@ namespace std
     internal struct RowIterator { }
     internal struct RowVector { }
     internal struct RowVectorVal { }
+    internal struct StreamBuffer { }
     internal struct ValueIterator { }
     internal struct ValueList { }
     internal struct ValueListAllocator { }
@@ -29,11 +35,6 @@ namespace std
     internal struct ValueNodeAlloc { }
     internal struct ValueNodeList { }
     internal struct _Container_base0 { }
-    internal struct ar { }
-    internal struct at { }
-    internal struct er { }
-    internal struct fh { }
-    internal struct fk { }
     internal struct gr { }
     internal struct gs { }
     internal struct gt { }
@@ -42,7 +43,6 @@ namespace std
     internal struct km { }
     internal struct kn { }
     internal struct ko { }
-    internal struct kr { }
     internal struct kv { }
     internal struct kx { }
     internal struct ky { }
@@ -76,19 +76,19 @@ internal unsafe partial class Module1
         return node;
     }
 
-    internal static std.le* dli(std.gr* container) => (std.le*)HeadNode();
-    internal static std.le* ear(std.ko* container) => (std.le*)HeadNode();
-    internal static std.lg* eas(std.ky* container) => (std.lg*)HeadNode();
-    internal static std.mm* eja(std.ma* container) => (std.mm*)HeadNode();
+    internal static std.le* BuyHeadNode(std.gr* container) => (std.le*)HeadNode();
+    internal static std.le* BuyHeadNode(std.ko* container) => (std.le*)HeadNode();
+    internal static std.lg* BuyHeadNode(std.ky* container) => (std.lg*)HeadNode();
+    internal static std.mm* BuyHeadNode(std.ma* container) => (std.mm*)HeadNode();
     internal static std.ListNode* NodeList_BuyNode(std.NodeListVal* list, std.ListNode* next, std.ListNode* prev) => (std.ListNode*)HeadNode();
     internal static std.ValueListNode* ValueList_BuyNode(std.ValueListVal* list, std.ValueListNode* next, std.ValueListNode* prev) => (std.ValueListNode*)HeadNode();
 
     // _Container_base0: nothing to orphan or swap.
-    internal static void ezg(std._Container_base0* container) { }
+    internal static void OrphanAll(std._Container_base0* container) { }
     internal static void SwapContainerBase(std._Container_base0* container, std._Container_base0* right) { }
 
     // vector<CString>::_Reserve: room for count more 4-byte CStrings (+0 first, +4 last, +8 end).
-    internal static void egi(std.kr* vector, uint count)
+    internal static void CStringVector_Reserve(std.CStringVector* vector, uint count)
     {
         int* v = (int*)vector;
         uint size = (uint)(v[1] - v[0]) / 4u, capacity = (uint)(v[2] - v[0]) / 4u;
@@ -106,7 +106,7 @@ internal unsafe partial class Module1
         v[2] = (int)(items + newCapacity * 4u);
     }
 
-    internal static void ehw(SDocumentFromPwf* document) => CStringT_dtor((ATL.CStringT*)((byte*)document + 4));
+    internal static void SDocumentFromPwf_dtor(SDocumentFromPwf* document) => CStringT_dtor((ATL.CStringT*)((byte*)document + 4));
 
     // basic_string<char>::_Tidy: +0 buffer or its pointer, +16 size, +20 capacity.
     internal static void AnsiString_Tidy(std.AnsiString* s, bool built, uint newSize)
@@ -118,14 +118,14 @@ internal unsafe partial class Module1
         *(byte*)s = 0;
     }
 
-    // deque: +0 map, +4 map size, +8 offset, +12 size. dvn drops the elements, exp frees the blocks and the map.
-    internal static void dvn(std.fh* deque)
+    // deque: +0 map, +4 map size, +8 offset, +12 size. Deque_Clear drops the elements, Deque_Tidy frees the blocks and the map.
+    internal static void Deque_Clear(std.Deque* deque)
     {
         *(int*)((byte*)deque + 8) = 0;
         *(int*)((byte*)deque + 12) = 0;
     }
 
-    internal static void exp(std.at* deque)
+    internal static void Deque_Tidy(std.DequeVal* deque)
     {
         int* map = (int*)*(int*)deque;
         for (int i = 0; map != null && i < *(int*)((byte*)deque + 4); i++)
@@ -136,19 +136,19 @@ internal unsafe partial class Module1
     }
 
     // basic_streambuf's buffer pointers: +4 eback, +8 gptr, +12 egptr, +16 pbase, +20 pptr, +24 epptr.
-    internal static sbyte* exz(std.ar* buffer) => (sbyte*)*(int*)((byte*)buffer + 4);
-    internal static sbyte* eyd(std.ar* buffer) => (sbyte*)*(int*)((byte*)buffer + 12);
-    internal static sbyte* eyc(std.ar* buffer) => (sbyte*)*(int*)((byte*)buffer + 20);
-    internal static sbyte* eyf(std.ar* buffer) => (sbyte*)*(int*)((byte*)buffer + 24);
+    internal static sbyte* StreamBuffer_eback(std.StreamBuffer* buffer) => (sbyte*)*(int*)((byte*)buffer + 4);
+    internal static sbyte* StreamBuffer_egptr(std.StreamBuffer* buffer) => (sbyte*)*(int*)((byte*)buffer + 12);
+    internal static sbyte* StreamBuffer_pptr(std.StreamBuffer* buffer) => (sbyte*)*(int*)((byte*)buffer + 20);
+    internal static sbyte* StreamBuffer_epptr(std.StreamBuffer* buffer) => (sbyte*)*(int*)((byte*)buffer + 24);
 
-    internal static void eye(std.ar* buffer, int first, int next, int end)
+    internal static void StreamBuffer_setg(std.StreamBuffer* buffer, int first, int next, int end)
     {
         *(int*)((byte*)buffer + 4) = first;
         *(int*)((byte*)buffer + 8) = next;
         *(int*)((byte*)buffer + 12) = end;
     }
 
-    internal static void eyg(std.ar* buffer, int first, int end)
+    internal static void StreamBuffer_setp(std.StreamBuffer* buffer, int first, int end)
     {
         *(int*)((byte*)buffer + 16) = first;
         *(int*)((byte*)buffer + 20) = first;

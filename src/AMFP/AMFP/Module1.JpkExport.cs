@@ -192,11 +192,11 @@ internal partial class Module1
 		return CBtbase_GetAt(btbase, *(int*)((byte*)btbase + 204));
 	}
 
-	internal static unsafe void TidyMergeWindowDeque(std.fh* deque)
+	internal static unsafe void TidyMergeWindowDeque(std.Deque* deque)
 	{
-		std.fh* map = (std.fh*)((byte*)deque + 80);
-		dvn(map);
-		exp((std.at*)map);
+		std.Deque* map = (std.Deque*)((byte*)deque + 80);
+		Deque_Clear(map);
+		Deque_Tidy((std.DequeVal*)map);
 	}
 
 	internal static unsafe void UnlockSingleLock(JpkLockHolder* lockHolder)
@@ -359,24 +359,24 @@ internal partial class Module1
 		AnsiString_Tidy(_Right, false, 0u);
 	}
 
-	internal static unsafe void ResetFileBuffer(std.fk* stream)
+	internal static unsafe void ResetFileBuffer(std.FileBuffer* stream)
 	{
 		if ((*(int*)((byte*)stream + 60) & 1) != 0)
 		{
-			if (eyc((std.ar*)stream) != null)
-				eyf((std.ar*)stream);
+			if (StreamBuffer_pptr((std.StreamBuffer*)stream) != null)
+				StreamBuffer_epptr((std.StreamBuffer*)stream);
 			else
-				eyd((std.ar*)stream);
-			exz((std.ar*)stream);
-			delete((void*)exz((std.ar*)stream));
+				StreamBuffer_egptr((std.StreamBuffer*)stream);
+			StreamBuffer_eback((std.StreamBuffer*)stream);
+			delete((void*)StreamBuffer_eback((std.StreamBuffer*)stream));
 		}
-		eye((std.ar*)stream, 0, 0, 0);
-		eyg((std.ar*)stream, 0, 0);
+		StreamBuffer_setg((std.StreamBuffer*)stream, 0, 0, 0);
+		StreamBuffer_setp((std.StreamBuffer*)stream, 0, 0);
 		*(int*)((byte*)stream + 56) = 0;
 		*(int*)((byte*)stream + 60) = *(int*)((byte*)stream + 60) & -2;
 	}
 
-	internal static unsafe int TranslateOpenMode(std.fk* stream, int _Mode)
+	internal static unsafe int TranslateOpenMode(std.FileBuffer* stream, int _Mode)
 	{
 		int _Cmode = 0;
 		if ((_Mode & 1) == 0)
@@ -390,7 +390,7 @@ internal partial class Module1
 		return _Cmode;
 	}
 
-	internal static unsafe void DestroyException(std.er* exception)
+	internal static unsafe void DestroyException(std.Exception* exception)
 	{
 	}
 
@@ -612,7 +612,7 @@ internal partial class Module1
 		return (Sage.PL.JPK.ApplicationLayer.Interface.IJpkParametersUIService)h.Target;
 	}
 
-	internal static unsafe void DestroyIdentifierVector(std.kr* vector)
+	internal static unsafe void DestroyIdentifierVector(std.CStringVector* vector)
 	{
 		TidyIdentifierVector(vector);
 	}
@@ -632,11 +632,11 @@ internal partial class Module1
 		delete((void*)*(int*)container);
 	}
 
-	internal static unsafe void TidyIdentifierVector(std.kr* vector)
+	internal static unsafe void TidyIdentifierVector(std.CStringVector* vector)
 	{
 		if (*(int*)vector != 0)
 		{
-			ezg((std._Container_base0*)vector);
+			OrphanAll((std._Container_base0*)vector);
 			DestroyStrings(vector, (ATL.CStringT*)*(int*)vector, (ATL.CStringT*)*(int*)((byte*)vector + 4));
 			delete((void*)*(int*)vector);
 			*(int*)vector = 0;
@@ -649,7 +649,7 @@ internal partial class Module1
 	{
 		*(int*)container = 0;
 		*(int*)((byte*)container + 4) = 0;
-		*(int*)container = (int)dli((std.gr*)container);
+		*(int*)container = (int)BuyHeadNode((std.gr*)container);
 		return container;
 	}
 
@@ -657,7 +657,7 @@ internal partial class Module1
 	{
 		*(int*)container = 0;
 		*(int*)((byte*)container + 4) = 0;
-		*(int*)container = (int)ear((std.ko*)container);
+		*(int*)container = (int)BuyHeadNode((std.ko*)container);
 		return container;
 	}
 
@@ -666,7 +666,7 @@ internal partial class Module1
 		delete((void*)_Pnode);
 	}
 
-	internal static unsafe void DestroyStrings(std.kr* vector, ATL.CStringT* _First, ATL.CStringT* _Last)
+	internal static unsafe void DestroyStrings(std.CStringVector* vector, ATL.CStringT* _First, ATL.CStringT* _Last)
 	{
 		ATL.CStringT* current = _First;
 		if (_First != _Last)
@@ -683,7 +683,7 @@ internal partial class Module1
 	{
 		*(int*)container = 0;
 		*(int*)((byte*)container + 4) = 0;
-		*(int*)container = (int)eas((std.ky*)container);
+		*(int*)container = (int)BuyHeadNode((std.ky*)container);
 		return container;
 	}
 
